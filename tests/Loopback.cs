@@ -20,6 +20,23 @@ namespace Milaria.Tests
             return port;
         }
 
+        /// Starts the web service stand-in on a data folder and points HttpClientFactory at it.
+        public static Milaria.Servers.WebService Serve(string folder)
+        {
+            var web = new Milaria.Servers.WebService(folder, FreePort());
+            web.Start();
+            System.Environment.SetEnvironmentVariable("MILARIA_WEB_SERVICE", web.Prefix);
+            return web;
+        }
+
+        public static void Put(string folder, string address, string content)
+        {
+            var uri = new System.Uri(address);
+            var path = Path.Combine(folder, uri.Host + uri.AbsolutePath.Replace('/', Path.DirectorySeparatorChar));
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, content);
+        }
+
         public static string TempFolder()
         {
             var dir = Path.Combine(Path.GetTempPath(), "milaria-" + Path.GetRandomFileName());

@@ -62,7 +62,7 @@ namespace Milaria.Services.Widgets
             {
                 // Any scheme other than "cmd" is treated as a link to open, and the whole URI is
                 // passed through as the only argument.
-                Type = CommandType.Url;
+                Type = CommandType.Browse;
                 _args = new List<string> { uri.ToString() };
                 return;
             }

@@ -62,7 +62,14 @@ namespace Milaria.Services.Widgets
         /// 為替レート
         /// </summary>
         /* ----------------------------------------------------------------- */
-        Fx,
+        Rss,
+
+        /* ----------------------------------------------------------------- */
+        /// <summary>
+        /// A page of online content, kept together with the License option.
+        /// </summary>
+        /* ----------------------------------------------------------------- */
+        Online,
 
         #region Categories
 
@@ -82,6 +89,23 @@ namespace Milaria.Services.Widgets
         Economy    = 4100,
         World      = 4101,
         Other      = 4102,
+        Sports     = 4103,
+        Topics     = 4104,
+        Science    = 4105,
+        Business   = 4106,
+        It         = 4107,
+        International = 4108,
+        Entertainment = 4109,
+        Local      = 4110,
+        /// <summary>
+        /// The reader's category buttons: top, society, politics, economy, world and other.
+        /// </summary>
+        Contents1  = 4113,
+        Contents2  = 4114,
+        Contents3  = 4115,
+        Contents4  = 4116,
+        Contents5  = 4117,
+        Contents6  = 4118,
 
         /* ----------------------------------------------------------------- */
         /// <summary>
@@ -95,13 +119,15 @@ namespace Milaria.Services.Widgets
         /// </summary>
         Logo       = 32769,
         Help       = 32770,
-        Update     = 32771,
+        UpdateInformation = 32771,
         /// <summary>
         /// Members that share the News or System bit are told apart by HasContent's exact equality,
         /// not by HasFlag. HasFlag(Top) is also true for Other, because 4102 contains 4097's bits.
         /// </summary>
         Information= 32772,
         Settings   = 32773,
+        Welcome    = 32774,
+        Exit       = 32775,
 
         /* ----------------------------------------------------------------- */
         /// <summary>
@@ -109,6 +135,13 @@ namespace Milaria.Services.Widgets
         /// </summary>
         /* ----------------------------------------------------------------- */
         Ranking    = 65536,
+
+        /* ----------------------------------------------------------------- */
+        /// <summary>
+        /// Online content that is shown under its licence.
+        /// </summary>
+        /* ----------------------------------------------------------------- */
+        License    = 131072,
 
         #endregion
 
@@ -125,5 +158,12 @@ namespace Milaria.Services.Widgets
         /// </summary>
         /* ----------------------------------------------------------------- */
         Options    = 0x7fff0000,
+
+        /* ----------------------------------------------------------------- */
+        /// <summary>
+        /// 不明
+        /// </summary>
+        /* ----------------------------------------------------------------- */
+        Unknown    = -1,
     }
 }

@@ -222,7 +222,7 @@ namespace Milaria.Services.Widgets
         /// <returns>URI</returns>
         ///
         /* ----------------------------------------------------------------- */
-        public static Uri GetStartupUri(ViewMode mode) => (mode == ViewMode.Browser ?
+        public static Uri GetStartupUri(ViewMode mode) => (mode == ViewMode.Normal ?
             GetHomeUri() : new Uri("https://s.vendor.example/search/")).With("utm_term", "startup");
 
         /* ----------------------------------------------------------------- */
@@ -298,10 +298,12 @@ namespace Milaria.Services.Widgets
                 case ContentType.Weather:
                 case ContentType.Fortune:
                 case ContentType.Clock:
+                case ContentType.Welcome:
+                case ContentType.Online:
                     // The lowercased enum name becomes the page name, so renaming a ContentType
                     // member changes the address it maps to.
                     return GetGeneralUri(type.GetContent());
-                case ContentType.Fx:
+                case ContentType.Rss:
                     return GetFxUri();
                 case ContentType.Top:
                 case ContentType.Topics:
@@ -313,6 +315,12 @@ namespace Milaria.Services.Widgets
                 case ContentType.Entertainment:
                 case ContentType.Sports:
                 case ContentType.Local:
+                case ContentType.Contents1:
+                case ContentType.Contents2:
+                case ContentType.Contents3:
+                case ContentType.Contents4:
+                case ContentType.Contents5:
+                case ContentType.Contents6:
                     // Every news category uses one page, with the category and the list kind
                     // ("ranking" or "topics") given as query values.
                     return type.HasFlag(ContentType.Ranking) ?

@@ -142,7 +142,7 @@ namespace Milaria.Services.Widgets
             Sports   = ContentUri.GetHomeUri(ContentType.Sports).ToString(),
             Weather  = ContentUri.GetHomeUri(ContentType.Weather).ToString(),
             Fortune  = ContentUri.GetHomeUri(ContentType.Fortune).ToString(),
-            Fx       = ContentUri.GetHomeUri(ContentType.Fx).ToString()
+            Fx       = ContentUri.GetHomeUri(ContentType.Rss).ToString()
         };
 
         /* ----------------------------------------------------------------- */
@@ -178,7 +178,7 @@ namespace Milaria.Services.Widgets
                 case ContentType.Fortune:  return Fortune;
                 // Fx is the last category recognised here; a category added to ContentType needs
                 // its own property and case, or Get returns null for it.
-                case ContentType.Fx:       return Fx;
+                case ContentType.Rss:      return Fx;
             }
             // Reached when the mapped type is none of the nine categories; callers must expect
             // null and may fall back to Default.

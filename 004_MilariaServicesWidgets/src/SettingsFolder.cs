@@ -89,11 +89,8 @@ namespace Milaria.Services.Widgets
             get
             {
                 var dir = Path.GetDirectoryName(_reader.Location);
-                // Compact mode selects the compact executable; any other mode selects the browser
-                // one.
-                var rs  = Value.ViewMode.HasFlag(ViewMode.Compact) ?
-                        "MilariaWidgetCompact.exe" :
-                        "MilariaWidgetBrowser.exe";
+                // Every view mode, Mini included, is shown by the browser executable.
+                var rs  = "MilariaWidgetBrowser.exe";
 
                 return Path.Combine(dir, rs);
             }
@@ -254,10 +251,10 @@ namespace Milaria.Services.Widgets
 
             try
             {
-                // The install location is read from the machine-wide hive under the same Location
-                // as the user settings, and Program Files\MilariaNews is used when the value is
-                // missing or empty.
-                using (var lm = Registry.LocalMachine.OpenSubKey(Location, false))
+                // The install location is read from the machine-wide hive under Software\ and the
+                // same Location as the user settings, and Program Files\MilariaNews is used when the
+                // value is missing or empty.
+                using (var lm = Registry.LocalMachine.OpenSubKey(@"Software\" + Location, false))
                 {
                     var kv = lm?.GetValue("InstallDirectory") as string;
                     return kv.HasValue() ? kv : result;
