@@ -41,6 +41,7 @@ namespace Milaria.Log
     public static class LoggerExtension
     {
         public static void LogDebug(this object src, string message) => Logger.Debug(src?.GetType(), message);
+        public static void LogDebug(this object src, Exception err) => Logger.Debug(src?.GetType(), err);
         public static void LogInfo(this object src, string message) => Logger.Info(src?.GetType(), message);
         public static void LogWarn(this object src, string message) => Logger.Warn(src?.GetType(), message);
         public static void LogWarn(this object src, Exception err) => Logger.Warn(src?.GetType(), err);

@@ -185,6 +185,7 @@ namespace Milaria.Net.Http
             try
             {
                 uri = GetRequestUri();
+                if (uri == null) { Schedule(Interval); return; }
                 var value = GetAsync(uri).GetAwaiter().GetResult();
                 if (value == null) throw new InvalidDataException($"No content:{uri}");
                 _failures = 0;

@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using E = Milaria.Services.Forms.Properties.Resources;
 using M = System.Math;
+using Panel = Milaria.Forms.Panel;
+using TableLayoutPanel = Milaria.Forms.TableLayoutPanel;
 
 namespace Milaria.Services.Clock.Forms
 {

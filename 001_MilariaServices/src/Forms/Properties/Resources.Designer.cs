@@ -58,6 +58,16 @@ namespace Milaria.Services.Forms.Properties {
         }
         
         /// <summary>
+        ///   CloseButton に類似しているキャッシュされていない Bitmap を検索します。
+        /// </summary>
+        public static System.Drawing.Bitmap CloseButton {
+            get {
+                object obj = ResourceManager.GetObject("CloseButton", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
         ///   SyncButton に類似しているキャッシュされていない Bitmap を検索します。
         /// </summary>
         public static System.Drawing.Bitmap SyncButton {

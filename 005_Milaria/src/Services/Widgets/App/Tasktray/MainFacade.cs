@@ -188,6 +188,8 @@ public class MainFacade
     /* --------------------------------------------------------------------- */
     public void Kill()
     {
+        // The exit handler is unhooked first, so a killed reader is not started again.
+        if (_current != null) _current.Exited -= WhenExited;
         // HasExited is checked first because killing an exited process throws.
         if (_current != null && !_current.HasExited) _current.Kill();
         _current?.Dispose();

@@ -87,9 +87,10 @@ public class MainPresenter : PresenterBase<IMainView, MainFacade, SettingsFolder
         switch (child?.ExitCode)
         {
             case (int)ExitCode.Success: break;
-            // Failure exits restart the reader; success exits do not, and any other code is only
-            // logged.
-            case (int)ExitCode.Failure: Model.Start(); break;
+            // Failure and Restart exits start the reader again; success exits do not, and any
+            // other code is only logged.
+            case (int)ExitCode.Failure:
+            case (int)ExitCode.Restart: Model.Start(); break;
             default: this.LogWarn($"Exit:{child.ExitCode}\tViewMode:{Settings.Value.ViewMode}"); break;
         }
     }

@@ -1,6 +1,7 @@
 using Milaria.FileSystem;
 using Milaria.Forms;
 using Milaria.Ipc;
+using Milaria.Services.Widgets.Conversions;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -16,6 +16,29 @@ namespace Milaria.Services.Widgets.App.Browser
     /* --------------------------------------------------------------------- */
     public class SettingsPresenter : PresenterBase<IView, SettingsFolder, SettingsFolder>
     {
+        #region Constructors
+
+        /* ----------------------------------------------------------------- */
+        ///
+        /// SettingsPresenter
+        ///
+        /// <summary>
+        /// Edits a copy of the settings; the shared settings are loaded again
+        /// when the copy is applied.
+        /// </summary>
+        ///
+        /* ----------------------------------------------------------------- */
+        public SettingsPresenter(IView view, SettingsFolder settings, IAggregator events) :
+            base(view, new SettingsFolder(System.Reflection.Assembly.GetExecutingAssembly()), settings, events)
+        {
+            View.Product = "MilariaWidget";
+            View.Version = $"Version {Settings.Version.ToString(true)}";
+            View.Load  += WhenLoad;
+            View.Apply += WhenApply;
+        }
+
+        #endregion
+
         #region Event handlers
 
         /* ----------------------------------------------------------------- */

@@ -258,14 +258,14 @@ namespace Milaria.Services.Widgets.App.Browser
             _category.PreviewKeyDown += (s, e) => OnPreviewKeyDown(e);
             // A category click keeps the current sort options and swaps only the content part. For
             // example, Ranking stays set when switching categories.
-            _category.Selected += (s, e) => Select(e.Value.GetContent() | GetOptions(_type));
+            _category.Selected += (s, e) => Select(e.Value.GetContent() | _type.GetOptions());
 
             _news = new NewsPanel();
             _news.Attach(_web);
             _news.Dock = DockStyle.Fill;
             _news.PreviewKeyDown += (s, e) => OnPreviewKeyDown(e);
             // A sort-button change keeps the current content and swaps only the option bits.
-            _news.Selected += (s, e) => Select(GetContent(_type) | GetOptions(e.Value));
+            _news.Selected += (s, e) => Select(_type.GetContent() | e.Value.GetOptions());
 
             _clock = new ClockPanel();
             _clock.PreviewKeyDown += (s, e) => OnPreviewKeyDown(e);

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace Milaria.Widgets.App.Browser
+namespace Milaria.Services.Widgets.App.Browser
 {
     partial class MainForm
     {
@@ -41,9 +41,9 @@ namespace Milaria.Widgets.App.Browser
             this.RootPanel = new Milaria.Forms.TableLayoutPanel();
             this.WrapperPanel = new Milaria.Forms.Panel();
             this.ContentsPanel = new System.Windows.Forms.SplitContainer();
-            this.LeftControl = new Milaria.Widgets.App.Browser.SideMenu();
+            this.LeftControl = new Milaria.Services.Widgets.App.Browser.SideMenu();
             this.RightControl = new Milaria.Forms.WebControl();
-            this.HeaderControl = new Milaria.Widgets.App.Browser.CustomCaptionControl();
+            this.HeaderControl = new Milaria.Services.Widgets.App.Browser.CustomCaptionControl();
             this.Separator = new System.Windows.Forms.PictureBox();
             this.RootPanel.SuspendLayout();
             this.WrapperPanel.SuspendLayout();

@@ -6,10 +6,9 @@ using System.Windows.Forms;
 using System.Drawing;
 using Milaria;
 using Milaria.Forms;
-using Milaria.Widgets.Conversions;
 using Milaria.Log;
 
-namespace Milaria.Widgets.App.Browser
+namespace Milaria.Services.Widgets.App.Browser
 {
     /* --------------------------------------------------------------------- */
     ///
@@ -42,52 +41,52 @@ namespace Milaria.Widgets.App.Browser
 
             Load += (s, e) =>
             {
-                // EventAggregator is read each time an event fires, so it may be assigned after
+                // Aggregator is read each time an event fires, so it may be assigned after
                 // construction. While it is null, or GetEvents returns null, nothing is published.
                 // The shortcut handlers below follow the same rule.
-                var events = EventAggregator;
+                var events = Aggregator;
                 if (events == null) return;
                 events.GetEvents()?.Load.Publish();
             };
 
             Activated += (s, e) =>
             {
-                var events = EventAggregator;
+                var events = Aggregator;
                 if (events == null) return;
                 events.GetEvents()?.Activated.Publish();
             };
 
             Deactivate += (s, e) =>
             {
-                var events = EventAggregator;
+                var events = Aggregator;
                 if (events == null) return;
                 events.GetEvents()?.Deactivate.Publish();
             };
 
             ShortcutKeys.Add(Keys.F5, () =>
             {
-                var events = EventAggregator;
+                var events = Aggregator;
                 if (events == null) return;
                 events.GetEvents()?.Refresh.Publish();
             });
 
             ShortcutKeys.Add(Keys.H | Keys.Control, () =>
             {
-                var events = EventAggregator;
+                var events = Aggregator;
                 if (events == null) return;
                 events.GetEvents()?.Help.Publish();
             });
 
-            ShortcutKeys.Add(Keys.C | Keys.Control, () =>
+            ShortcutKeys.Add(Keys.R | Keys.Control, () =>
             {
-                var events = EventAggregator;
+                var events = Aggregator;
                 if (events == null) return;
                 events.GetEvents()?.Settings.Publish();
             });
 
             ShortcutKeys.Add(Keys.M | Keys.Shift | Keys.Control, () =>
             {
-                var events = EventAggregator;
+                var events = Aggregator;
                 if (events == null) return;
                 events.GetEvents()?.ViewMode.Publish();
             });
@@ -98,8 +97,8 @@ namespace Milaria.Widgets.App.Browser
             LeftControl.PreviewKeyDown += (s, e) => DoShortcutKeys(e.KeyData);
             RightControl.PreviewKeyDown += (s, e) => DoShortcutKeys(e.KeyData);
 
-            // Message boxes from the page are marked handled, so none is shown.
-            RightControl.MessageShowing += (s, e) => e.Handled = true;
+            // Message boxes from the page are answered with OK, so none is shown.
+            RightControl.MessageShowing += (s, e) => e.Result = DialogResult.OK;
         }
 
         /* ----------------------------------------------------------------- */
@@ -119,7 +118,7 @@ namespace Milaria.Widgets.App.Browser
             // than here, so handlers added through IMainView.Received after construction still get
             // the arguments.
             if (args == null || args.Length == 0) return;
-            Shown += (s, e) => OnReceived(ValueEventArgs.Create(args));
+            Shown += (s, e) => OnReceived(EnumerableEventArgs.Create(args));
         }
 
         #endregion
@@ -168,13 +167,13 @@ namespace Milaria.Widgets.App.Browser
         /// WebView
         /// 
         /// <summary>
-        /// WebControl に変換される IWebViewを取得します。
+        /// WebControl に変換される IWebControl を取得します。
         /// </summary>
         /// 
         /* ----------------------------------------------------------------- */
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public IWebView WebView => RightControl;
+        public IWebControl WebView => RightControl;
 
         /* ----------------------------------------------------------------- */
         ///
@@ -196,7 +195,7 @@ namespace Milaria.Widgets.App.Browser
         /// </summary>
         /// 
         /* ----------------------------------------------------------------- */
-        event ValueEventHandler<string[]> IMainView.Received
+        event EnumerableEventHandler<string> IMainView.Received
         {
             add => base.Received += value;
             remove => base.Received -= value;
@@ -222,6 +221,8 @@ namespace Milaria.Widgets.App.Browser
         /// </remarks>
         /// 
         /* ----------------------------------------------------------------- */
+        public void Close(ExitCode code) => Close(code, new Size(300, 75), 4);
+
         public void Close(ExitCode code, Size size, int delta)
         {
             try
@@ -269,7 +270,7 @@ namespace Milaria.Widgets.App.Browser
         {
             // Below 340 px only the menu is shown (see UpdateLayout). The mode is updated before
             // base.OnResize so that Resize handlers see the new layout.
-            ViewMode = Width < 340 ? ViewMode.Narrow : ViewMode.Wide;
+            ViewMode = Width < 340 ? ViewMode.Mini : ViewMode.Normal;
             base.OnResize(e);
         }
 
@@ -307,9 +308,9 @@ namespace Milaria.Widgets.App.Browser
         /* ----------------------------------------------------------------- */
         private void UpdateLayout(ViewMode mode)
         {
-            var isNarrow = mode == ViewMode.Narrow;
-            // Narrow mode puts the menu directly in WrapperPanel and leaves ContentsPanel, with
-            // the web control, out of the form. Wide mode puts the menu back in the left split
+            var isNarrow = mode == ViewMode.Mini;
+            // Mini (narrow) mode puts the menu directly in WrapperPanel and leaves ContentsPanel, with
+            // the web control, out of the form. Normal (wide) mode puts the menu back in the left split
             // pane.
             var panel = !isNarrow ? ContentsPanel.Panel1 : WrapperPanel as Control;
 
