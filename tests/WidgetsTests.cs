@@ -94,7 +94,7 @@ namespace Milaria.Tests
                 key.SetValue("Width", 0);
             }
             dest.Load();
-            Assert.Equal(ContentType.Top, dest.Value.ContentType);
+            Assert.Equal(ContentType.Contents1, dest.Value.ContentType);
             Assert.True(dest.Value.Width > 0 && dest.Value.Height > 0);
         }
 

@@ -71,6 +71,13 @@ namespace Milaria.Services.Widgets
         /* ----------------------------------------------------------------- */
         Online,
 
+        /* ----------------------------------------------------------------- */
+        /// <summary>
+        /// その他
+        /// </summary>
+        /* ----------------------------------------------------------------- */
+        Other,
+
         #region Categories
 
         /* ----------------------------------------------------------------- */
@@ -80,15 +87,16 @@ namespace Milaria.Services.Widgets
         /* ----------------------------------------------------------------- */
         News       = 4096,
         /// <summary>
-        /// News categories are the News bit 0x1000 plus a small index. Top is 0x1001, so
-        /// IsNewsCategory holds for Top through Other.
+        /// News categories are the News bit 0x1000 plus a small index. Contents1 to Contents6
+        /// (top, society, politics, economy, world and other) are 0x1001 to 0x1006, so
+        /// IsNewsCategory holds for each of them.
         /// </summary>
-        Top        = 4097,
-        Society    = 4098,
-        Politics   = 4099,
-        Economy    = 4100,
-        World      = 4101,
-        Other      = 4102,
+        Contents1  = 4097,
+        Contents2  = 4098,
+        Contents3  = 4099,
+        Contents4  = 4100,
+        Contents5  = 4101,
+        Contents6  = 4102,
         Sports     = 4103,
         Topics     = 4104,
         Science    = 4105,
@@ -97,15 +105,6 @@ namespace Milaria.Services.Widgets
         International = 4108,
         Entertainment = 4109,
         Local      = 4110,
-        /// <summary>
-        /// The reader's category buttons: top, society, politics, economy, world and other.
-        /// </summary>
-        Contents1  = 4113,
-        Contents2  = 4114,
-        Contents3  = 4115,
-        Contents4  = 4116,
-        Contents5  = 4117,
-        Contents6  = 4118,
 
         /* ----------------------------------------------------------------- */
         /// <summary>

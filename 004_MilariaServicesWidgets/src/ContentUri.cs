@@ -305,19 +305,17 @@ namespace Milaria.Services.Widgets
                     return GetGeneralUri(type.GetContent());
                 case ContentType.Rss:
                     return GetFxUri();
-                case ContentType.Top:
+                case ContentType.Contents1:
                 case ContentType.Topics:
                 case ContentType.Science:
                 case ContentType.Business:
                 case ContentType.It:
-                case ContentType.Politics:
+                case ContentType.Contents3:
                 case ContentType.International:
                 case ContentType.Entertainment:
                 case ContentType.Sports:
                 case ContentType.Local:
-                case ContentType.Contents1:
                 case ContentType.Contents2:
-                case ContentType.Contents3:
                 case ContentType.Contents4:
                 case ContentType.Contents5:
                 case ContentType.Contents6:

@@ -134,11 +134,11 @@ namespace Milaria.Services.Widgets
         /* ----------------------------------------------------------------- */
         public static Headline Default { get; } = new Headline
         {
-            Top      = ContentUri.GetHomeUri(ContentType.Top).ToString(),
-            Society  = ContentUri.GetHomeUri(ContentType.Society).ToString(),
-            Politics = ContentUri.GetHomeUri(ContentType.Politics).ToString(),
-            Economy  = ContentUri.GetHomeUri(ContentType.Economy).ToString(),
-            World    = ContentUri.GetHomeUri(ContentType.World).ToString(),
+            Top      = ContentUri.GetHomeUri(ContentType.Contents1).ToString(),
+            Society  = ContentUri.GetHomeUri(ContentType.Contents2).ToString(),
+            Politics = ContentUri.GetHomeUri(ContentType.Contents3).ToString(),
+            Economy  = ContentUri.GetHomeUri(ContentType.Contents4).ToString(),
+            World    = ContentUri.GetHomeUri(ContentType.Contents5).ToString(),
             Sports   = ContentUri.GetHomeUri(ContentType.Sports).ToString(),
             Weather  = ContentUri.GetHomeUri(ContentType.Weather).ToString(),
             Fortune  = ContentUri.GetHomeUri(ContentType.Fortune).ToString(),
@@ -162,16 +162,16 @@ namespace Milaria.Services.Widgets
             {
                 // Each case returns the stored string as it is; if the feed left a category out,
                 // that property stays null unless it was set elsewhere.
-                case ContentType.Top:      return Top;
+                case ContentType.Contents1: return Top;
                 // The order of these cases has no effect; each category maps to exactly one
                 // property, matching the names in the data contract.
-                case ContentType.Society:  return Society;
+                case ContentType.Contents2: return Society;
                 // Politics, Economy and World follow the same rule: a category missing from the
                 // feed returns null.
-                case ContentType.Politics: return Politics;
-                case ContentType.Economy:  return Economy;
+                case ContentType.Contents3: return Politics;
+                case ContentType.Contents4: return Economy;
                 // World is returned unchanged, with no fallback to Default.
-                case ContentType.World:    return World;
+                case ContentType.Contents5: return World;
                 case ContentType.Sports:   return Sports;
                 // Weather, Fortune and Fx are handled the same way as the other categories.
                 case ContentType.Weather:  return Weather;

@@ -282,7 +282,7 @@ namespace Milaria.Services.Widgets
         /// Top is also the value that Normalize falls back to when a loaded ContentType is not a
         /// content type.
         /// </summary>
-        private ContentType _contentType = ContentType.Top;
+        private ContentType _contentType = ContentType.Contents1;
         private ViewMode _viewMode;
         private bool _autoUpdate = true;
         private bool _notification = true;

@@ -220,7 +220,7 @@ namespace Milaria.Services.Widgets
         /* ----------------------------------------------------------------- */
         private void Normalize(Settings value)
         {
-            if (!value.ContentType.IsContent()) value.ContentType = ContentType.Top;
+            if (!value.ContentType.IsContent()) value.ContentType = ContentType.Contents1;
             // Either dimension being zero or negative resets all four values, so no partial
             // geometry survives.
             if (value.Width <= 0 || value.Height <= 0)

@@ -17,8 +17,7 @@ namespace Milaria.Log
                 var dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
                     "ZennoNia", "MilariaNews", "Log");
                 Directory.CreateDirectory(dir);
-                var name = Path.GetFileNameWithoutExtension(Process.GetCurrentProcess().MainModule.FileName);
-                if (name == "mono") name = AppDomain.CurrentDomain.FriendlyName;
+                var name = Assembly.GetEntryAssembly()?.GetName().Name ?? Process.GetCurrentProcess().ProcessName;
                 Trace.Listeners.Add(new TextWriterTraceListener(Path.Combine(dir, name + ".log")));
                 Trace.AutoFlush = true;
             }

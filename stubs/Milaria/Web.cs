@@ -54,7 +54,7 @@ namespace Milaria.Forms
     {
         public WebControl()
         {
-            _view = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.TopLeft, BackColor = SystemColors.Window };
+            _view = new Label { Dock = DockStyle.Fill, UseMnemonic = false, BackColor = SystemColors.Window };
             Controls.Add(_view);
         }
 
