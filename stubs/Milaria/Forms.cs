@@ -95,6 +95,8 @@ namespace Milaria.Forms
         public BorderlessForm()
         {
             FormBorderStyle = FormBorderStyle.None;
+            // The window exists from the start, so other threads may Invoke on it before it shows.
+            CreateHandle();
         }
 
         public IAggregator Aggregator { get; set; }
