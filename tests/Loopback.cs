@@ -47,9 +47,36 @@ namespace Milaria.Tests
         /// A tiny program that writes its arguments to the file named as it is built.
         public static void WriteRecorder(string exe, string record)
         {
-            var src = "class P { static void Main(string[] a) { System.IO.File.WriteAllText(@\"" +
-                      record + "\", string.Join(\" \", a)); } }";
-            var opts = new CompilerParameters { GenerateExecutable = true, OutputAssembly = exe };
+            Compile(exe, "class P { static void Main(string[] a) { System.IO.File.WriteAllText(@\"" +
+                    record + "\", string.Join(\" \", a)); } }", true);
+        }
+
+        /// A stand-in reader (MilariaWidgetBrowser.exe) and an assembly beside it: each run of the
+        /// reader adds its arguments as a line to runs.txt, stays while the file "hold" exists, and
+        /// exits with the code written in exit.txt (which it removes), else 0.
+        public static System.Reflection.Assembly WriteReader(string folder)
+        {
+            var src = "using System.IO; using System.Threading; class P { static int Main(string[] a) {" +
+                "var d = Path.GetDirectoryName(typeof(P).Assembly.Location);" +
+                "File.AppendAllText(Path.Combine(d, \"runs.txt\"), string.Join(\" \", a) + \"\\n\");" +
+                "while (File.Exists(Path.Combine(d, \"hold\"))) Thread.Sleep(50);" +
+                "var e = Path.Combine(d, \"exit.txt\"); if (!File.Exists(e)) return 0;" +
+                "var c = int.Parse(File.ReadAllText(e)); File.Delete(e); return c; } }";
+            Compile(Path.Combine(folder, "MilariaWidgetBrowser.exe"), src, true);
+            var anchor = Path.Combine(folder, "Anchor" + Path.GetRandomFileName().Replace(".", "") + ".dll");
+            Compile(anchor, "public class Anchor { }", false);
+            return System.Reflection.Assembly.LoadFrom(anchor);
+        }
+
+        public static string[] Runs(string folder)
+        {
+            var path = Path.Combine(folder, "runs.txt");
+            return File.Exists(path) ? File.ReadAllLines(path) : new string[0];
+        }
+
+        static void Compile(string path, string src, bool exe)
+        {
+            var opts = new CompilerParameters { GenerateExecutable = exe, OutputAssembly = path };
             var res = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(opts, src);
             Assert.False(res.Errors.HasErrors);
         }

@@ -8,7 +8,7 @@ namespace Milaria.Tests
 {
     public class ProxyTests
     {
-        static string Proxy => typeof(Overwrite).Assembly.Location;
+        static string Proxy => Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "MilariaNewsProxy.exe");
 
         [Fact]
         public void AppliesStagedUpdate()

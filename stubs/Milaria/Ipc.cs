@@ -29,8 +29,7 @@ namespace Milaria.Ipc
             try
             {
                 _listener = new TcpListener(IPAddress.Loopback, port);
-                if (Environment.OSVersion.Platform == PlatformID.Win32NT) _listener.ExclusiveAddressUse = true;
-                else _listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                _listener.ExclusiveAddressUse = true;
                 _listener.Start();
                 IsServer = true;
                 new Thread(Accept) { IsBackground = true }.Start();

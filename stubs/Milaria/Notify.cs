@@ -142,6 +142,7 @@ namespace Milaria.Forms
         {
             if (Value == null) return;
             Selected?.Invoke(this, ValueEventArgs.Create(component));
+            _delay.Stop();
             _display.Stop();
             Complete();
         }
