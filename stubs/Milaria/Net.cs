@@ -167,16 +167,22 @@ namespace Milaria.Net.Http
             }
         }
 
+        /// <summary>Hands the result on; the monitors of a process call their subscribers one at a time.</summary>
         protected void Publish(Uri uri, T value)
         {
             Action<Uri, T>[] dest;
             lock (_subscribers) dest = _subscribers.ToArray();
-            foreach (var callback in dest)
+            lock (Callbacks)
             {
-                try { callback(uri, value); }
-                catch (Exception err) { this.LogWarn(err); }
+                foreach (var callback in dest)
+                {
+                    try { callback(uri, value); }
+                    catch (Exception err) { this.LogWarn(err); }
+                }
             }
         }
+
+        private static readonly object Callbacks = new object();
 
         private void Tick()
         {
