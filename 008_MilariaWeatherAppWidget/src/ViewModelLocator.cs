@@ -1,10 +1,11 @@
 using System;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Milaria.Net.Ntp;
 using Milaria.Forms;
 using Milaria.Processes;
 using Milaria.Weather;
+using Milaria.Weather.App.Widget.ViewModels;
 
 namespace Milaria.Weather.App.Widget
 {

@@ -1,0 +1,62 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Windows.Forms;
+using GalaSoft.MvvmLight.Messaging;
+using Milaria.Log;
+
+namespace Milaria.Weather.App.Widget
+{
+    /* --------------------------------------------------------------------- */
+    ///
+    /// Tasktray
+    /// 
+    /// <summary>
+    /// タスクトレイのアイコンです。TasktrayMessage をバルーンで表示し、
+    /// クリックされたときにその内容を開きます。
+    /// </summary>
+    /// 
+    /* --------------------------------------------------------------------- */
+    public sealed class Tasktray : IDisposable
+    {
+        /* ----------------------------------------------------------------- */
+        ///
+        /// Tasktray
+        /// 
+        /// <summary>
+        /// アイコンを表示し、各メッセージの受信を開始します。
+        /// </summary>
+        /// 
+        /* ----------------------------------------------------------------- */
+        public Tasktray(BasicViewModel vm)
+        {
+            _icon = new NotifyIcon { Icon = SystemIcons.Information, Text = "Weather", Visible = true };
+            _icon.MouseClick += (s, e) => vm.Show.Execute(null);
+            _icon.BalloonTipClicked += (s, e) => this.LogWarn(() => _clicked?.Invoke());
+
+            // The minimize notice (empty content) and the update message (its address).
+            Register<string>(x => { if (!string.IsNullOrEmpty(x)) Process.Start(x); });
+            // The announcement opens its page.
+            Register<Uri>(x => Process.Start(x.ToString()));
+            // Nowcast and clock notices open their windows.
+            Register<NowcastMessage>(x => Messenger.Default.Send(x));
+            Register<ClockMessage>(x => Messenger.Default.Send(x));
+        }
+
+        public void Dispose()
+        {
+            Messenger.Default.Unregister(this);
+            _icon.Dispose();
+        }
+
+        private void Register<T>(Action<T> clicked) =>
+            Messenger.Default.Register<TasktrayMessage<T>>(this, m => System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                _clicked = () => clicked(m.Content);
+                _icon.ShowBalloonTip(10000, m.Title, m.Notification, ToolTipIcon.Info);
+            })));
+
+        private readonly NotifyIcon _icon;
+        private Action _clicked;
+    }
+}

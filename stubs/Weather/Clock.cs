@@ -1,0 +1,29 @@
+// Stand-in for the maker's clock libraries (namespaces Milaria.Clock, Milaria.Net.Ntp): the timer
+// that calls when the clock offset reaches its threshold (F1's Reminder), and the NTP monitor of one
+// server, "host[:port]" (F1's NtpMonitor, a real NTP client over UDP).
+using Milaria.Services.Clock;
+
+namespace Milaria.Clock
+{
+    public class NotifyTimer : Reminder
+    {
+        public bool IsEnabled
+        {
+            get => Enabled;
+            set => Enabled = value;
+        }
+    }
+}
+
+namespace Milaria.Net.Ntp
+{
+    public static class Client
+    {
+        public const string DefaultServer = "pool.ntp.org";
+    }
+
+    public class Monitor : NtpMonitor
+    {
+        public Monitor(string server) { Server = server; }
+    }
+}
