@@ -16,8 +16,6 @@ namespace Milaria.Weather
 
         /// <summary>The nowcast area of a forecast area.</summary>
         public AreaInfo Link { get; set; }
-
-        public override string ToString() => $"{Prefecture}/{City}";
     }
 
     public class AreaCollection : List<AreaInfo>
