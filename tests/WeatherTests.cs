@@ -50,17 +50,15 @@ namespace Milaria.Tests
                 Assert.Equal("001", vm.Spec.Area.Value);
                 Assert.True(ViewModelLocator.Activator.IsServer);
 
-                // A second start sends its arguments to the first over the activation channel. (The
-                // channel's client is written out here: on Mono, Milaria.Ipc.Messenger's ReuseAddress
-                // is SO_REUSEPORT, so a second Messenger would listen too instead of connecting.)
-                using (var second = new System.Net.Sockets.TcpClient())
+                // A second start sends its arguments to the first over the activation channel.
+                Environment.SetEnvironmentVariable("MILARIA_IPC_PORT", port.ToString());
+                using (var second = new Processes.Messenger<string[]>("weather"))
                 {
-                    second.Connect(System.Net.IPAddress.Loopback, port);
-                    var writer = new System.IO.StreamWriter(second.GetStream());
-                    writer.WriteLine("[]");
-                    writer.Flush();
+                    Assert.False(second.IsServer);
+                    second.Publish(new string[0]);
                     Wait(() => shown.Any(x => x.Command == "show"));
                 }
+                Environment.SetEnvironmentVariable("MILARIA_IPC_PORT", null);
                 Thread.Sleep(500);
             }
             Messenger.Default.Unregister(this);
