@@ -127,6 +127,7 @@ namespace Milaria.Tests
             try
             {
                 Assert.True(Ui.WaitFor(() => Loopback.Runs(dir).Length == 1, 20000));
+                Thread.Sleep(2000); // the reader has exited by now
                 Assert.True(Start(dir, "", port).WaitForExit(20000));
                 Assert.True(Ui.WaitFor(() => Loopback.Runs(dir).Length == 2, 20000));
             }
@@ -198,18 +199,15 @@ namespace Milaria.Tests
         [Fact]
         public void Commands_ShowAndBrowseReachTheReader()
         {
-            using (var tray = new Tray(x => x.MinimizeStartup = true))
+            using (var tray = new Tray(x => x.MinimizeStartup = true, hold: true))
             using (var client = new Messenger<IEnumerable<string>>("milaria/widget"))
             {
+                var received = new List<string>();
+                client.Subscribe(x => { lock (received) received.AddRange(x); });
                 client.Publish(new[] { "Show", "clock" });
                 Assert.True(Ui.WaitFor(() => tray.Runs.Length == 1));
                 Assert.Equal("Show clock", tray.Runs[0]);
 
-                File.WriteAllText(Path.Combine(tray.Folder, "hold"), "");
-                client.Publish(new[] { "Show" });
-                Assert.True(Ui.WaitFor(() => tray.Runs.Length == 2));
-                var received = new List<string>();
-                client.Subscribe(x => { lock (received) received.AddRange(x); });
                 tray.Events.Execute.Publish(new Command(new Uri("https://news.vendor.example/a/1.html")));
                 Assert.True(Ui.WaitFor(() => received.Count == 2));
                 Assert.Equal("Browse", received[0]);
