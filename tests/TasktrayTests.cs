@@ -69,9 +69,10 @@ namespace Milaria.Tests
 
         public void Dispose()
         {
-            Release();
             Notify?.Model.Stop();
-            Main.Model.Kill();
+            try { Main.Model.Kill(); }
+            catch (InvalidOperationException) { } // the reader ended between the check and the kill
+            Release();
             Messenger.Dispose();
             (View as Form)?.Dispose();
             Notice?.Dispose();
