@@ -70,8 +70,6 @@ namespace Milaria
 
         public string Copyright => Get<AssemblyCopyrightAttribute>()?.Copyright ?? string.Empty;
 
-        public Version Version => Assembly.GetName().Version;
-
         private T Get<T>() where T : Attribute => Assembly.GetCustomAttributes(typeof(T), false).OfType<T>().FirstOrDefault();
     }
 

@@ -41,7 +41,6 @@ namespace Milaria.Log
     {
         public static void LogDebug(this object src, string message) => Logger.Debug(src?.GetType(), message);
         public static void LogDebug(this object src, Exception err) => Logger.Debug(src?.GetType(), err);
-        public static void LogInfo(this object src, string message) => Logger.Info(src?.GetType(), message);
         public static void LogWarn(this object src, string message) => Logger.Warn(src?.GetType(), message);
         public static void LogWarn(this object src, Exception err) => Logger.Warn(src?.GetType(), err);
         public static void LogError(this object src, Exception err) => Logger.Error(src?.GetType(), err);

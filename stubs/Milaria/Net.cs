@@ -36,7 +36,7 @@ namespace Milaria.Net.Http
 {
     public static class HttpClientFactory
     {
-        public const string ServiceVariable = "MILARIA_WEB_SERVICE";
+        private const string ServiceVariable = "MILARIA_WEB_SERVICE";
 
         public static HttpClient Create() => Create(TimeSpan.FromSeconds(10));
 
@@ -123,8 +123,6 @@ namespace Milaria.Net.Http
 
         public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(10);
 
-        public bool Running { get; private set; }
-
         public void Subscribe(Action<Uri, T> callback) { lock (_subscribers) _subscribers.Add(callback); }
 
         public void Start() => Start(TimeSpan.Zero);
@@ -134,8 +132,8 @@ namespace Milaria.Net.Http
         {
             lock (_timer)
             {
-                if (Running) return;
-                Running = true;
+                if (_running) return;
+                _running = true;
                 _failures = 0;
                 Schedule(delay);
             }
@@ -145,7 +143,7 @@ namespace Milaria.Net.Http
         {
             lock (_timer)
             {
-                Running = false;
+                _running = false;
                 _timer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
             }
         }
@@ -186,7 +184,7 @@ namespace Milaria.Net.Http
 
         private void Tick()
         {
-            if (!Running) return;
+            if (!_running) return;
             Uri uri = null;
             try
             {
@@ -210,7 +208,7 @@ namespace Milaria.Net.Http
         {
             lock (_timer)
             {
-                if (!Running) return;
+                if (!_running) return;
                 var ms = (long)Math.Max(0, Math.Min(delay.TotalMilliseconds, int.MaxValue - 1));
                 _timer.Change(ms, System.Threading.Timeout.Infinite);
             }
@@ -219,5 +217,6 @@ namespace Milaria.Net.Http
         private readonly Timer _timer;
         private readonly List<Action<Uri, T>> _subscribers = new List<Action<Uri, T>>();
         private int _failures;
+        private bool _running;
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the maker's web page control (Milaria.Forms.WebControl, an Internet Explorer
 // host). No page renderer is rebuilt here: the control keeps and shows the address or document it
 // was sent to, and raises the navigation events the project listens to when a link on the page is
-// followed (Follow) or the page fails to load (Fail).
+// followed (Follow) or a script message box would show (ShowMessage).
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -62,10 +62,7 @@ namespace Milaria.Forms
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public IAggregator Aggregator { get; set; }
 
-        public Uri Url { get => _url; set { _url = value; Document = null; _view.Text = value?.ToString(); } }
-
-        /// <summary>The name of the built-in document shown instead of an address.</summary>
-        public string Document { get; private set; }
+        public Uri Url { get => _url; set { _url = value; _view.Text = value?.ToString(); } }
 
         public string UserAgent { get; set; }
         public bool ScriptErrorsSuppressed { get; set; }
@@ -80,10 +77,10 @@ namespace Milaria.Forms
 
         public void Start(Uri uri) => Url = uri;
 
+        /// <summary>Shows a built-in document (its name) instead of an address.</summary>
         public void Start(string document)
         {
             _url = null;
-            Document = document;
             _view.Text = document;
         }
 
@@ -94,9 +91,6 @@ namespace Milaria.Forms
             (newWindow ? BeforeNewWindow : BeforeNavigating)?.Invoke(this, e);
             if (!e.Cancel && !newWindow) Start(new Uri(url));
         }
-
-        /// <summary>Reports that the page could not be loaded, as a failed navigation would.</summary>
-        public void Fail(int code) => NavigatingError?.Invoke(this, new NavigatingErrorEventArgs(_url?.ToString(), code));
 
         /// <summary>Shows a script message box, as the page's alert would; gives the handlers' answer.</summary>
         public DialogResult ShowMessage(string message)

@@ -41,27 +41,13 @@ namespace Milaria.Servers
                 reply[2] = request[2];                  // poll
                 reply[3] = 0xEC;                        // precision
                 Array.Copy(request, 40, reply, 24, 8);  // originate = the client's transmit time
-                Write(reply, 16, received);             // reference
-                Write(reply, 32, received);             // receive
-                Write(reply, 40, DateTime.UtcNow + Offset); // transmit
+                Milaria.Net.Ntp.NtpTime.Write(reply, 16, received);             // reference
+                Milaria.Net.Ntp.NtpTime.Write(reply, 32, received);             // receive
+                Milaria.Net.Ntp.NtpTime.Write(reply, 40, DateTime.UtcNow + Offset); // transmit
                 _socket.Send(reply, reply.Length, from);
                 Console.WriteLine($"{DateTime.Now:HH:mm:ss} NTP {from} offset {Offset.TotalSeconds}s");
             }
         }
-
-        private static void Write(byte[] dest, int index, DateTime time)
-        {
-            var ticks = (time - Epoch).Ticks;
-            var seconds = (ulong)(ticks / TimeSpan.TicksPerSecond);
-            var fraction = (ulong)(ticks % TimeSpan.TicksPerSecond) * 0x100000000UL / TimeSpan.TicksPerSecond;
-            for (var i = 0; i < 4; ++i)
-            {
-                dest[index + i]     = (byte)(seconds >> (24 - i * 8));
-                dest[index + 4 + i] = (byte)(fraction >> (24 - i * 8));
-            }
-        }
-
-        private static readonly DateTime Epoch = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
         private readonly UdpClient _socket;
     }

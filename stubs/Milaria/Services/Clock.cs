@@ -55,7 +55,7 @@ namespace Milaria.Net.Ntp
                 var request = new byte[48];
                 request[0] = 0x1B; // version 3, mode 3 (client)
                 var t1 = DateTime.UtcNow;
-                Write(request, 40, t1);
+                NtpTime.Write(request, 40, t1);
                 await udp.SendAsync(request, request.Length).ConfigureAwait(false);
 
                 var receive = udp.ReceiveAsync();
@@ -65,35 +65,10 @@ namespace Milaria.Net.Ntp
                 }
                 var t4 = DateTime.UtcNow;
                 var reply = receive.Result.Buffer;
-                var t2 = Read(reply, 32);
-                var t3 = Read(reply, 40);
+                var t2 = NtpTime.Read(reply, 32);
+                var t3 = NtpTime.Read(reply, 40);
                 return TimeSpan.FromTicks(((t2 - t1).Ticks + (t3 - t4).Ticks) / 2);
             }
         }
-
-        private static DateTime Read(byte[] src, int index)
-        {
-            ulong seconds = 0, fraction = 0;
-            for (var i = 0; i < 4; ++i)
-            {
-                seconds  = (seconds << 8) | src[index + i];
-                fraction = (fraction << 8) | src[index + 4 + i];
-            }
-            return Epoch.AddTicks((long)seconds * TimeSpan.TicksPerSecond + (long)(fraction * TimeSpan.TicksPerSecond / 0x100000000UL));
-        }
-
-        private static void Write(byte[] dest, int index, DateTime time)
-        {
-            var ticks = (time - Epoch).Ticks;
-            var seconds = (ulong)(ticks / TimeSpan.TicksPerSecond);
-            var fraction = (ulong)(ticks % TimeSpan.TicksPerSecond) * 0x100000000UL / TimeSpan.TicksPerSecond;
-            for (var i = 0; i < 4; ++i)
-            {
-                dest[index + i]     = (byte)(seconds >> (24 - i * 8));
-                dest[index + 4 + i] = (byte)(fraction >> (24 - i * 8));
-            }
-        }
-
-        private static readonly DateTime Epoch = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc);
     }
 }
