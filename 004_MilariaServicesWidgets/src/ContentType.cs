@@ -121,7 +121,7 @@ namespace Milaria.Services.Widgets
         UpdateInformation = 32771,
         /// <summary>
         /// Members that share the News or System bit are told apart by HasContent's exact equality,
-        /// not by HasFlag. HasFlag(Top) is also true for Other, because 4102 contains 4097's bits.
+        /// not by HasFlag. HasFlag(Contents1) is also true for Contents6, because 4102 contains 4097's bits.
         /// </summary>
         Information= 32772,
         Settings   = 32773,

@@ -173,10 +173,10 @@ namespace Milaria.Services.Widgets
                 // World is returned unchanged, with no fallback to Default.
                 case ContentType.Contents5: return World;
                 case ContentType.Sports:   return Sports;
-                // Weather, Fortune and Fx are handled the same way as the other categories.
+                // Weather, Fortune and Rss (fx) are handled the same way as the other categories.
                 case ContentType.Weather:  return Weather;
                 case ContentType.Fortune:  return Fortune;
-                // Fx is the last category recognised here; a category added to ContentType needs
+                // Rss (fx) is the last category recognised here; a category added to ContentType needs
                 // its own property and case, or Get returns null for it.
                 case ContentType.Rss:      return Fx;
             }

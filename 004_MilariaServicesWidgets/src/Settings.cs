@@ -279,8 +279,8 @@ namespace Milaria.Services.Widgets
 
         #region Fields
         /// <summary>
-        /// Top is also the value that Normalize falls back to when a loaded ContentType is not a
-        /// content type.
+        /// Contents1 (top) is also the value that Normalize falls back to when a loaded ContentType
+        /// is not a content type.
         /// </summary>
         private ContentType _contentType = ContentType.Contents1;
         private ViewMode _viewMode;

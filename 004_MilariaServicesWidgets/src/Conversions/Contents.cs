@@ -95,8 +95,8 @@ namespace Milaria.Services.Widgets.Conversions
                         return false;
                     default:
                         // The check is an exact match on the content bits, so a value counts only
-                        // if its low 16 bits equal a defined member. For example, Top | Ranking
-                        // keeps 4097 and matches Top.
+                        // if its low 16 bits equal a defined member. For example, Contents1 | Ranking
+                        // keeps 4097 and matches Contents1.
                         return src.HasContent(c);
                 }
             });
