@@ -44,11 +44,14 @@ namespace Milaria.Tests
             return dir;
         }
 
-        /// A tiny program that writes its arguments to the file named as it is built.
+        /// A tiny program that writes its arguments to the file named as it is built, through a
+        /// library beside it (so it runs only where its folder's libraries are found).
         public static void WriteRecorder(string exe, string record)
         {
-            Compile(exe, "class P { static void Main(string[] a) { System.IO.File.WriteAllText(@\"" +
-                    record + "\", string.Join(\" \", a)); } }", true);
+            var lib = Path.Combine(Path.GetDirectoryName(exe), "Recorder.dll");
+            Compile(lib, "public static class R { public static void Write(string[] a) { System.IO.File.WriteAllText(@\"" +
+                    record + "\", string.Join(\" \", a)); } }", false);
+            Compile(exe, "class P { static void Main(string[] a) { R.Write(a); } }", true, lib);
         }
 
         /// A stand-in reader (MilariaWidgetBrowser.exe) and an assembly beside it: each run of the
@@ -74,9 +77,9 @@ namespace Milaria.Tests
             return File.Exists(path) ? File.ReadAllLines(path) : new string[0];
         }
 
-        static void Compile(string path, string src, bool exe)
+        static void Compile(string path, string src, bool exe, params string[] references)
         {
-            var opts = new CompilerParameters { GenerateExecutable = exe, OutputAssembly = path };
+            var opts = new CompilerParameters(references) { GenerateExecutable = exe, OutputAssembly = path };
             var res = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(opts, src);
             Assert.False(res.Errors.HasErrors);
         }

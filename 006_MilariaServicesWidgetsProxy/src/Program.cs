@@ -41,7 +41,7 @@ namespace Milaria.Services.Widgets.Proxy
                 );
                 // The install location is fixed and matches the default registry name used by
                 // Overwrite.
-                var path = Path.Combine(src, @"ZennoNia\MilariaNews\MilariaNewsApp.exe");
+                var path = Path.Combine(src, "ZennoNia", "MilariaNews", "MilariaNewsApp.exe");
                 // Any start failure, such as a missing executable, is traced and the launcher
                 // exits.
                 Process.Start(path);
