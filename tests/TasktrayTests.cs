@@ -178,6 +178,7 @@ namespace Milaria.Tests
                 Environment.ExitCode = 7;
                 tray.Click(2);
                 Assert.Equal((int)ExitCode.Success, Environment.ExitCode);
+                Assert.False(Ui.Field<NotifyIcon>(tray.View, "TasktrayNotifyIcon").Visible);
                 tray.Release();
                 Thread.Sleep(1500);
                 Assert.Single(tray.Runs);

@@ -83,6 +83,9 @@ namespace Milaria.Forms
     /// <summary>A form with the standard Windows frame.</summary>
     public class StandardForm : Form, IForm
     {
+        // The window exists from the start, so Close raises FormClosing even if it never showed.
+        public StandardForm() { CreateHandle(); }
+
         public IAggregator Aggregator { get; set; }
     }
 

@@ -228,9 +228,9 @@ public class MainFacade
     /* --------------------------------------------------------------------- */
     private void Browse(Command cmd)
     {
-        // In Default mode the link goes to the reader window; other modes open it in the browser
+        // In Normal mode the link goes to the reader window; other modes open it in the browser
         // instead.
-        if (Settings.Value.ViewMode == ViewMode.Default) Show(cmd);
+        if (Settings.Value.ViewMode == ViewMode.Normal) Show(cmd);
         else
         {
             // A bad or missing first argument throws while the URI is built or checked, and is
