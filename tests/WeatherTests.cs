@@ -177,7 +177,7 @@ namespace Milaria.Tests
             Loopback.Put(data, Feed + "promotion.json", "{\"skins\":[" +
                 "{\"name\":\"Sketch\",\"hash\":\"ABC\",\"image\":\"https://xml.forecast-feed.example/bg/abc.png\"}," +
                 "{\"name\":\"aqua\",\"hash\":\"DEF\",\"image\":\"https://xml.forecast-feed.example/bg/def.png\"}]," +
-                "\"articles\":[{\"title\":\"春の特集\",\"url\":\"https://www.weather-widget.example/spring\"}]}");
+                "\"articles\":[{\"title\":\"春の特集\"}]}");
             Loopback.Put(data, Feed + "bg/abc.png", "abc");
             Loopback.Put(data, Feed + "bg/def.png", "def");
             System.IO.Directory.CreateDirectory(s.Directory);

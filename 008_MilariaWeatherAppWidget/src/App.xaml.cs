@@ -43,7 +43,7 @@ namespace Milaria.Weather.App.Widget
             Messenger.Default.Register<NowcastMessage>(this, m => Post(() => NoticeWindow.Show(m)));
             Messenger.Default.Register<ClockMessage>(this, m => Post(() => NoticeWindow.Show(m)));
 
-            Tasktray   = new Tasktray(Locator.ForecastViewModel);
+            Tasktray   = new Tasktray(Locator);
             MainWindow = new MainWindow();
             MainWindow.Show();
         }
@@ -95,6 +95,15 @@ namespace Milaria.Weather.App.Widget
             }
         }
 
+        /* ----------------------------------------------------------------- */
+        ///
+        /// Post
+        /// 
+        /// <summary>
+        /// UI スレッドで非同期に実行します。
+        /// </summary>
+        /// 
+        /* ----------------------------------------------------------------- */
         private void Post(Action action) => Dispatcher.BeginInvoke(action);
 
         #endregion

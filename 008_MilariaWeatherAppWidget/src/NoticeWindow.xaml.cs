@@ -18,6 +18,16 @@ namespace Milaria.Weather.App.Widget
     /* --------------------------------------------------------------------- */
     public partial class NoticeWindow : Window
     {
+        /* ----------------------------------------------------------------- */
+        ///
+        /// NoticeWindow
+        /// 
+        /// <summary>
+        /// 表示する内容とリンク、吹き出しの中心を指定してインスタンスを
+        /// 初期化します。
+        /// </summary>
+        /// 
+        /* ----------------------------------------------------------------- */
         public NoticeWindow(string text, string url, int x, int y)
         {
             InitializeComponent();
@@ -64,10 +74,25 @@ namespace Milaria.Weather.App.Widget
             dest.Show();
         }
 
+        /* ----------------------------------------------------------------- */
+        ///
+        /// OpenUri
+        /// 
+        /// <summary>
+        /// 指定した URI を既定のブラウザで開きます。
+        /// </summary>
+        /// 
+        /* ----------------------------------------------------------------- */
         private void OpenUri(object sender, RequestNavigateEventArgs e)
         {
-            this.LogWarn(() => Process.Start(e.Uri.AbsoluteUri));
-            e.Handled = true;
+            // As in VersionWindow, Handled is set even on failure, so a launch error is only
+            // logged.
+            try
+            {
+                Process.Start(e.Uri.AbsoluteUri);
+            }
+            catch (Exception err) { this.LogError(err.Message, err); }
+            finally { e.Handled = true; }
         }
     }
 }

@@ -75,7 +75,6 @@ namespace Milaria.Weather
     public class PromotionArticle
     {
         [DataMember(Name = "title")] public string Title { get; set; }
-        [DataMember(Name = "url")] public string Url { get; set; }
         [DataMember(Name = "image")] public string Image { get; set; }
     }
 

@@ -1,12 +1,10 @@
 using System;
-using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Milaria.Collections;
-using Milaria.Log;
 
 namespace Milaria.Weather.App.Widget.Specs
 {
@@ -35,9 +33,6 @@ namespace Milaria.Weather.App.Widget.Specs
         public Spec(string skin)
         {
             Name = skin;
-            // The promotion element opens the article it shows.
-            Promotion.Command = new RelayCommand(() => this.LogWarn(() => Process.Start(_url)),
-                                                 () => !string.IsNullOrEmpty(_url));
         }
 
         #endregion
@@ -104,6 +99,16 @@ namespace Milaria.Weather.App.Widget.Specs
         /* ----------------------------------------------------------------- */
         public ICommand Command { get; set; }
 
+        /* ----------------------------------------------------------------- */
+        ///
+        /// Area/Wind/Back/Forward/Close/Nowcast/Clock/Settings/Weather/
+        /// Begin/End/Promotion
+        ///
+        /// <summary>
+        /// ウィジェットの各要素を取得します。
+        /// </summary>
+        ///
+        /* ----------------------------------------------------------------- */
         public Element Area { get; } = new Element();
         public WindElement Wind { get; } = new WindElement();
         public Element Back { get; } = new Element();
@@ -177,7 +182,6 @@ namespace Milaria.Weather.App.Widget.Specs
             var articles = src.Articles;
             for (var i = 0; _promotion == src && articles?.Count > 0; i = (i + 1) % articles.Count)
             {
-                _url = articles[i].Url;
                 Promotion.Value = articles[i].Title;
                 Promotion.Image = articles[i].Image;
                 await Task.Delay(TimeSpan.FromSeconds(10)).ConfigureAwait(false);
@@ -206,7 +210,6 @@ namespace Milaria.Weather.App.Widget.Specs
 
         #region Fields
         private Promotion _promotion;
-        private string _url;
         #endregion
     }
 
@@ -221,8 +224,28 @@ namespace Milaria.Weather.App.Widget.Specs
     /* --------------------------------------------------------------------- */
     public class Element : ObservableObject
     {
+        #region Properties
+
+        /* ----------------------------------------------------------------- */
+        ///
+        /// Command
+        ///
+        /// <summary>
+        /// 要素がクリックされたときに実行するコマンドを取得または設定します。
+        /// </summary>
+        ///
+        /* ----------------------------------------------------------------- */
         public ICommand Command { get; set; }
 
+        /* ----------------------------------------------------------------- */
+        ///
+        /// IsEnabled
+        ///
+        /// <summary>
+        /// 要素が有効かどうかを取得または設定します。
+        /// </summary>
+        ///
+        /* ----------------------------------------------------------------- */
         public bool IsEnabled
         {
             get { return _enabled; }
@@ -237,6 +260,15 @@ namespace Milaria.Weather.App.Widget.Specs
         }
         private bool _enabled = true;
 
+        /* ----------------------------------------------------------------- */
+        ///
+        /// Value
+        ///
+        /// <summary>
+        /// 表示する値を取得または設定します。
+        /// </summary>
+        ///
+        /* ----------------------------------------------------------------- */
         public string Value
         {
             get { return _value; }
@@ -244,6 +276,15 @@ namespace Milaria.Weather.App.Widget.Specs
         }
         private string _value;
 
+        /* ----------------------------------------------------------------- */
+        ///
+        /// Image
+        ///
+        /// <summary>
+        /// 表示する画像のパスを取得または設定します。
+        /// </summary>
+        ///
+        /* ----------------------------------------------------------------- */
         public string Image
         {
             get { return _image; }
@@ -251,9 +292,26 @@ namespace Milaria.Weather.App.Widget.Specs
         }
         private string _image;
 
+        #endregion
+
+        #region Methods
+
+        /* ----------------------------------------------------------------- */
+        ///
+        /// Refresh
+        ///
+        /// <summary>
+        /// 表示内容を再描画させます。
+        /// </summary>
+        ///
+        /* ----------------------------------------------------------------- */
         public void Refresh() => RaisePropertyChanged(string.Empty);
 
+        #endregion
+
+        #region Fields
         private readonly SynchronizationContext _context = SynchronizationContext.Current;
+        #endregion
     }
 
     /* --------------------------------------------------------------------- */
@@ -267,6 +325,17 @@ namespace Milaria.Weather.App.Widget.Specs
     /* --------------------------------------------------------------------- */
     public class WindElement : Element
     {
+        #region Properties
+
+        /* ----------------------------------------------------------------- */
+        ///
+        /// Degree
+        ///
+        /// <summary>
+        /// 風向 (北から吹く風を 0 とする角度) を取得または設定します。
+        /// </summary>
+        ///
+        /* ----------------------------------------------------------------- */
         public int Degree
         {
             get { return _degree; }
@@ -274,7 +343,16 @@ namespace Milaria.Weather.App.Widget.Specs
         }
         private int _degree;
 
-        /// <summary>When true, the arrow points the way the wind blows instead of where it comes from.</summary>
+        /* ----------------------------------------------------------------- */
+        ///
+        /// Reverse
+        ///
+        /// <summary>
+        /// When true, the arrow points the way the wind blows instead of where it
+        /// comes from.
+        /// </summary>
+        ///
+        /* ----------------------------------------------------------------- */
         public bool Reverse
         {
             get { return _reverse; }
@@ -282,6 +360,21 @@ namespace Milaria.Weather.App.Widget.Specs
         }
         private bool _reverse;
 
+        #endregion
+
+        #region Implementations
+
+        /* ----------------------------------------------------------------- */
+        ///
+        /// Update
+        ///
+        /// <summary>
+        /// Value に矢印を回す角度を設定します。
+        /// </summary>
+        ///
+        /* ----------------------------------------------------------------- */
         private void Update() => Value = ((Reverse ? Degree + 180 : Degree) % 360).ToString();
+
+        #endregion
     }
 }
