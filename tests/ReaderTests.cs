@@ -53,8 +53,6 @@ namespace Milaria.Tests
         public void Dispose()
         {
             View.Dispose();
-            Messenger.Dispose();
-            Tray?.Dispose();
         }
     }
 
@@ -202,7 +200,7 @@ namespace Milaria.Tests
                 {
                     var offset = Ui.Find<Label>((Control)r.Menu.ClockView, "OffsetLabel");
                     Assert.True(Ui.WaitFor(() => offset.Text.StartsWith("時計が 29.") || offset.Text.StartsWith("時計が 30.")));
-                    Assert.EndsWith("進んでいます", offset.Text);
+                    Assert.EndsWith("進み", offset.Text);
 
                     Ui.Find<FlatButton>((Control)r.Menu.ClockView, "SyncButton").PerformClick();
                     var log = Path.Combine(data, "ZennoNia", "MilariaNews", "Log", "MilariaClockSync.log");

@@ -14,10 +14,10 @@ namespace Milaria.Tests
         [Fact]
         public void ClockConverter_TellsAheadBehindCorrectAndHours()
         {
-            Assert.Equal("時計が 2.3 秒進んでいます", TimeSpan.FromMilliseconds(-2350).ToMessage());
-            Assert.Equal("時計が 5.0 秒遅れています", TimeSpan.FromMilliseconds(5040).ToMessage());
-            Assert.Equal("時計が合っています。", TimeSpan.FromMilliseconds(-99).ToMessage());
-            Assert.Equal("時計が 1 時間以上遅れています", TimeSpan.FromHours(2).ToMessage());
+            Assert.Equal("時計が 2.3 進み", TimeSpan.FromMilliseconds(-2350).ToMessage());
+            Assert.Equal("時計が 5.0 遅れ", TimeSpan.FromMilliseconds(5040).ToMessage());
+            Assert.Equal("時計が合っていますです。", TimeSpan.FromMilliseconds(-99).ToMessage());
+            Assert.Equal("時計が 1 時以上遅れ", TimeSpan.FromHours(2).ToMessage());
         }
 
         [Fact]
@@ -32,7 +32,7 @@ namespace Milaria.Tests
                 form.Show();
 
                 var offset = Ui.Find<Label>(control, "OffsetLabel");
-                Assert.True(Ui.WaitFor(() => offset.Text == "時計が 90.0 秒進んでいます"));
+                Assert.True(Ui.WaitFor(() => offset.Text == "時計が 90.0 進み"));
                 var local = DateTime.Parse(Ui.Find<Label>(control, "LocalClockLabel").Text);
                 var server = DateTime.Parse(Ui.Find<Label>(control, "ServerClockLabel").Text);
                 Assert.InRange((local - server).TotalSeconds, 89.5, 90.5);

@@ -73,7 +73,6 @@ namespace Milaria.Tests
             try { Main.Model.Kill(); }
             catch (InvalidOperationException) { } // the reader ended between the check and the kill
             Release();
-            Messenger.Dispose();
             (View as Form)?.Dispose();
             Notice?.Dispose();
         }
@@ -202,8 +201,8 @@ namespace Milaria.Tests
         public void Commands_ShowAndBrowseReachTheReader()
         {
             using (var tray = new Tray(x => x.MinimizeStartup = true, hold: true))
-            using (var client = new Messenger<IEnumerable<string>>("milaria/widget"))
             {
+                var client = new Messenger<IEnumerable<string>>("milaria/widget");
                 var received = new List<string>();
                 client.Subscribe(x => { lock (received) received.AddRange(x); });
                 client.Publish(new[] { "Show", "clock" });
@@ -290,7 +289,7 @@ namespace Milaria.Tests
                     tray.Notify.Model.Clock.Stop();
                     tray.Notify.Model.Clock.Start();
                     var item = tray.ClickNotice("時計");
-                    Assert.Matches("^時計が (199|200)\\.[0-9] 秒遅れています$", item.Description);
+                    Assert.Matches("^時計が (199|200)\\.[0-9] 遅れ$", item.Description);
                     Assert.True(Ui.WaitFor(() => tray.Runs.Length == 1));
                     Assert.Equal("Show clock", tray.Runs[0]);
                 }
@@ -348,7 +347,7 @@ namespace Milaria.Tests
                 tray.Events.Notify.Publish(new NotifyItem { Title = "時計", Priority = NotifyPriority.Emergency, InitialDelay = TimeSpan.FromMinutes(1) });
                 tray.Notice.Select(NotifyComponents.None);
                 Assert.True(Ui.WaitFor(() => tray.Notice.Value?.Title == "時計"));
-                Assert.Equal(0, queue.Count);
+                Assert.Empty(queue);
                 Assert.Empty(tray.Runs);
             }
         }

@@ -52,12 +52,10 @@ namespace Milaria.Tests
 
                 // A second start sends its arguments to the first over the activation channel.
                 Environment.SetEnvironmentVariable("MILARIA_IPC_PORT", port.ToString());
-                using (var second = new Processes.Messenger<string[]>("weather"))
-                {
-                    Assert.False(second.IsServer);
-                    second.Publish(new string[0]);
-                    Wait(() => shown.Any(x => x.Command == "show"));
-                }
+                var second = new Processes.Messenger<string[]>("weather");
+                Assert.False(second.IsServer);
+                second.Publish(new string[0]);
+                Wait(() => shown.Any(x => x.Command == "show"));
                 Environment.SetEnvironmentVariable("MILARIA_IPC_PORT", null);
                 Thread.Sleep(500);
             }

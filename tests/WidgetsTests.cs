@@ -163,8 +163,8 @@ namespace Milaria.Tests
             var data = Loopback.TempFolder();
             Loopback.Put(data, ContentUri.GetNewsHeadlineUri().ToString(), "{\"top\":\"https://news.vendor.example/t/1\",\"sports\":\"https://news.vendor.example/s/2\"}");
             using (Loopback.Serve(data))
-            using (var monitor = new HeadlineMonitor { Version = new SoftwareVersion(new Version(1, 0, 0)) })
             {
+                var monitor = new HeadlineMonitor { Version = new SoftwareVersion(new Version(1, 0, 0)) };
                 var received = new ManualResetEventSlim();
                 Headline result = null;
                 monitor.Subscribe((u, h) => { result = h; received.Set(); });
@@ -172,6 +172,7 @@ namespace Milaria.Tests
                 Assert.True(received.Wait(10000));
                 Assert.Equal("https://news.vendor.example/s/2", result.Get(ContentType.Sports));
                 Assert.Null(result.Get(ContentType.Fortune));
+                monitor.Stop();
             }
         }
     }

@@ -142,7 +142,6 @@ namespace Milaria.Forms
         protected virtual void OnDeactivate(EventArgs e) => Active = false;
         protected virtual void OnMaximized(EventArgs e) { }
         protected virtual void OnNormalized(EventArgs e) { }
-        protected virtual void OnMinimized(EventArgs e) { }
 
         protected override void OnCreateControl()
         {
@@ -165,8 +164,7 @@ namespace Milaria.Forms
                 if (form.WindowState == _last) return;
                 _last = form.WindowState;
                 if (_last == FormWindowState.Maximized) OnMaximized(ev);
-                else if (_last == FormWindowState.Minimized) OnMinimized(ev);
-                else OnNormalized(ev);
+                else if (_last != FormWindowState.Minimized) OnNormalized(ev);
             };
         }
 

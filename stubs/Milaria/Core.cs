@@ -16,10 +16,8 @@ namespace Milaria
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
-        protected virtual void OnPropertyChanged(PropertyChangedEventArgs e) => PropertyChanged?.Invoke(this, e);
-
         protected void RaisePropertyChanged([CallerMemberName] string name = null) =>
-            OnPropertyChanged(new PropertyChangedEventArgs(name));
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
 
         protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string name = null)
         {

@@ -56,7 +56,7 @@ namespace Milaria
     }
 
     /// <summary>Calls its subscribers every Interval once started.</summary>
-    public sealed class WakeableTimer : IDisposable
+    public sealed class WakeableTimer
     {
         public WakeableTimer() { _timer = new Timer(_ => Raise()); }
 
@@ -64,14 +64,10 @@ namespace Milaria
 
         public IDisposable Subscribe(Action callback) => _event.Subscribe(callback);
 
-        public void Start() => Start(TimeSpan.Zero);
-
         /// <summary>Starts (or starts again) with the first call after the delay.</summary>
         public void Start(TimeSpan delay) => _timer.Change(delay, Interval);
 
         public void Stop() => _timer.Change(Timeout.Infinite, Timeout.Infinite);
-
-        public void Dispose() => _timer.Dispose();
 
         private void Raise()
         {

@@ -60,13 +60,8 @@ namespace Milaria.Forms
 
         public Task Async(Action action) => Task.Run(action);
 
-        public void Dispose()
-        {
-            Dispose(true);
-            GC.SuppressFinalize(this);
-        }
-
-        protected virtual void Dispose(bool disposing) { }
+        /// <summary>The presenters' using blocks end here; a presenter holds nothing to release.</summary>
+        public void Dispose() { }
 
         private readonly SynchronizationContext _context;
         private readonly int _thread;

@@ -14,7 +14,7 @@ using Milaria.Log;
 
 namespace Milaria.Ipc
 {
-    public interface IMessenger<T> : IDisposable
+    public interface IMessenger<T>
     {
         void Publish(T value);
         IDisposable Subscribe(Action<T> callback);
@@ -24,7 +24,6 @@ namespace Milaria.Ipc
     {
         public Messenger(string name)
         {
-            Name = name;
             var port = GetPort(name);
             try
             {
@@ -43,8 +42,6 @@ namespace Milaria.Ipc
             }
         }
 
-        public string Name { get; }
-
         public bool IsServer { get; }
 
         public void Publish(T value)
@@ -60,14 +57,6 @@ namespace Milaria.Ipc
         }
 
         public IDisposable Subscribe(Action<T> callback) => _received.Subscribe(callback);
-
-        public void Dispose()
-        {
-            _listener?.Stop();
-            Peer[] dest;
-            lock (_peers) dest = _peers.ToArray();
-            foreach (var peer in dest) Remove(peer);
-        }
 
         private void Accept()
         {

@@ -1,5 +1,5 @@
 // Stand-in for the maker's network library (namespaces Milaria.Net, Milaria.Net.Http).
-// HttpClientFactory sends every request to the web service stand-in (stubs/Services) when the
+// HttpClientFactory sends every request to the web service stand-in (stubs/Servers) when the
 // environment variable MILARIA_WEB_SERVICE names it, e.g. http://127.0.0.1:8080/: the request
 // https://host/path?query goes to http://127.0.0.1:8080/host/path?query.
 using System;
@@ -101,15 +101,13 @@ namespace Milaria.Net.Http
     /// Fetches Uri at every Interval and hands each converted result to the subscribers. A failed
     /// fetch is tried again RetryCount times, RetryInterval apart.
     /// </summary>
-    public class ServiceMonitor<T> : IDisposable
+    public class ServiceMonitor<T>
     {
         public ServiceMonitor(ContentConverterBase<T> converter)
         {
-            Converter = converter;
+            _converter = converter;
             _timer = new Timer(_ => Tick());
         }
-
-        public ContentConverterBase<T> Converter { get; }
 
         public Uri Uri { get; set; }
 
@@ -121,7 +119,7 @@ namespace Milaria.Net.Http
 
         public int RetryCount { get; set; } = 5;
 
-        public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(10);
+        protected TimeSpan Timeout { get; } = TimeSpan.FromSeconds(10);
 
         public void Subscribe(Action<Uri, T> callback) { lock (_subscribers) _subscribers.Add(callback); }
 
@@ -148,8 +146,6 @@ namespace Milaria.Net.Http
             }
         }
 
-        public void Dispose() { Stop(); _timer.Dispose(); }
-
         protected virtual Uri GetRequestUri() => Uri;
 
         protected virtual async Task<T> GetAsync(Uri uri)
@@ -160,7 +156,7 @@ namespace Milaria.Net.Http
                 response.EnsureSuccessStatusCode();
                 using (var stream = await response.Content.ReadAsStreamAsync().ConfigureAwait(false))
                 {
-                    return Converter.Convert(stream);
+                    return _converter.Convert(stream);
                 }
             }
         }
@@ -214,6 +210,7 @@ namespace Milaria.Net.Http
             }
         }
 
+        private readonly ContentConverterBase<T> _converter;
         private readonly Timer _timer;
         private readonly List<Action<Uri, T>> _subscribers = new List<Action<Uri, T>>();
         private int _failures;

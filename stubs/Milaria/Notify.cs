@@ -39,8 +39,6 @@ namespace Milaria.Forms
     /// <summary>Notices waiting to be shown: the highest priority first, then in order of arrival.</summary>
     public class NotifyQueue : IEnumerable<NotifyItem>, INotifyCollectionChanged
     {
-        public int Count { get { lock (_items) return _items.Count; } }
-
         public event NotifyCollectionChangedEventHandler CollectionChanged;
 
         public void Enqueue(NotifyItem item)

@@ -1,7 +1,8 @@
 // Stand-in for the maker's web page control (Milaria.Forms.WebControl, an Internet Explorer
 // host). No page renderer is rebuilt here: the control keeps and shows the address or document it
 // was sent to, and raises the navigation events the project listens to when a link on the page is
-// followed (Follow) or a script message box would show (ShowMessage).
+// followed (Follow) or a script message box would show (ShowMessage): these two stand in for a
+// user's click and a page's message box on a page that is not rendered.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -24,12 +25,7 @@ namespace Milaria.Forms
         public string Url { get; }
     }
 
-    public class NavigatingErrorEventArgs : EventArgs
-    {
-        public NavigatingErrorEventArgs(string url, int code) { Url = url; StatusCode = code; }
-        public string Url { get; }
-        public int StatusCode { get; }
-    }
+    public class NavigatingErrorEventArgs : EventArgs { }
 
     /// <summary>A script message box the page wants to show; Result is the answer given.</summary>
     public class MessageEventArgs : EventArgs
@@ -41,13 +37,9 @@ namespace Milaria.Forms
 
     public interface IWebControl : IControl
     {
-        Uri Url { get; set; }
         void Start(Uri uri);
         void Start(string document);
-        event EventHandler<NavigatingEventArgs> BeforeNavigating;
         event EventHandler<NavigatingEventArgs> BeforeNewWindow;
-        event EventHandler<NavigatingErrorEventArgs> NavigatingError;
-        event EventHandler<MessageEventArgs> MessageShowing;
     }
 
     public class WebControl : UserControl, IWebControl

@@ -19,7 +19,7 @@ namespace Milaria.Net.Ntp
 {
     public static class Client
     {
-        public const string DefaultServer = "pool.ntp.org";
+        public const string DefaultServer = "ntp.vendor.example";
     }
 
     public class Monitor : NtpMonitor

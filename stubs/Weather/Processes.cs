@@ -16,8 +16,6 @@ namespace Milaria.Processes
 
         public IDisposable Subscribe(Action<T> callback) => _core.Subscribe(callback);
 
-        public void Dispose() => _core.Dispose();
-
         private readonly Milaria.Ipc.Messenger<T> _core;
     }
 }

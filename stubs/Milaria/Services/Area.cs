@@ -17,8 +17,6 @@ namespace Milaria.Services.Weather
 
         /// <summary>The nowcast (rain) area of this forecast area.</summary>
         public AreaInfo Link { get; set; }
-
-        public override string ToString() => $"{Prefecture}/{City}";
     }
 
     public class AreaCollection : List<AreaInfo>
