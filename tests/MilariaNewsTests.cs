@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.ComponentModel;
 using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Win32;
 using MilariaNews;
@@ -61,14 +64,17 @@ namespace Milaria.Tests
                 string seen = null;
                 var serve = Task.Run(() =>
                 {
-                    for (var i = 0; i < 2; ++i)
+                    for (var i = 0; ; ++i)
                     {
                         var ctx = server.GetContext();
-                        seen = ctx.Request.Headers["If-None-Match"];
+                        var path = ctx.Request.Url.AbsolutePath;
+                        if (i == 1) seen = ctx.Request.Headers["If-None-Match"];
+                        if (path == "/slow") Thread.Sleep(1000);
                         ctx.Response.AddHeader("ETag", "\"v1\"");
-                        var data = System.Text.Encoding.UTF8.GetBytes("hello news");
+                        var data = System.Text.Encoding.UTF8.GetBytes(path == "/feed" ? "hello news" : path.Trim('/'));
                         ctx.Response.OutputStream.Write(data, 0, data.Length);
                         ctx.Response.Close();
+                        if (path == "/next") return;
                     }
                 });
 
@@ -77,9 +83,34 @@ namespace Milaria.Tests
                 Assert.Equal("hello news", client.Body);
                 Assert.Equal("\"v1\"", client.ETag);
                 client.Get(new Uri(prefix + "feed"));
-                Assert.True(serve.Wait(5000));
                 Assert.Equal("\"v1\"", seen);
+
+                // A fetch asked for while another runs takes its place once that one has ended.
+                RunWorkerCompletedEventArgs done = null;
+                client.GetAsync(new Uri(prefix + "slow"), (s, e) => done = e);
+                client.GetAsync(new Uri(prefix + "next"), (s, e) => done = e);
+                Assert.True(Ui.WaitFor(() => done != null));
+                Assert.Null(done.Error);
+                Assert.Equal("next", client.Body);
+                Assert.True(serve.Wait(5000));
             }
+
+            // A body that breaks off reaches the caller as an error, not as an empty success.
+            var raw = new TcpListener(IPAddress.Loopback, 0);
+            raw.Start();
+            var answer = Task.Run(() =>
+            {
+                using (var peer = raw.AcceptTcpClient())
+                {
+                    var stream = peer.GetStream();
+                    var reader = new StreamReader(stream);
+                    while (reader.ReadLine() != "") { }
+                    var data = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nTransfer-Encoding: chunked\r\n\r\nzz\r\n");
+                    stream.Write(data, 0, data.Length);
+                }
+            });
+            Assert.Throws<WebException>(() => new BodyClient().Get(new Uri($"http://127.0.0.1:{((IPEndPoint)raw.LocalEndpoint).Port}/feed")));
+            raw.Stop();
         }
     }
 }

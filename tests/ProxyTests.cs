@@ -27,6 +27,19 @@ namespace Milaria.Tests
             Assert.Equal("new", File.ReadAllText(Path.Combine(app, "a.dll")));
             Assert.False(Directory.Exists(staged));
             Assert.False(Overwrite.IsRequired());
+
+            // A file in use stops the copy: the staged files and the key stay for the next start.
+            Directory.CreateDirectory(staged);
+            File.WriteAllText(Path.Combine(staged, "a.dll"), "newer");
+            using (var key = Registry.CurrentUser.CreateSubKey(@"Software\ZennoNia\MilariaNews\AutoUpdate"))
+                key.SetValue("UpdateDirectory", staged);
+            using (File.Open(Path.Combine(app, "a.dll"), FileMode.Open, FileAccess.Read, FileShare.None))
+                Assert.ThrowsAny<IOException>(() => Overwrite.Invoke());
+            Assert.True(File.Exists(Path.Combine(staged, "a.dll")));
+            Assert.True(Overwrite.IsRequired());
+            Overwrite.Invoke();
+            Assert.Equal("newer", File.ReadAllText(Path.Combine(app, "a.dll")));
+            Assert.False(Overwrite.IsRequired());
         }
 
         [Fact]

@@ -204,7 +204,7 @@ namespace Milaria.Tests
 
                     Ui.Find<FlatButton>((Control)r.Menu.ClockView, "SyncButton").PerformClick();
                     var log = Path.Combine(data, "ZennoNia", "MilariaNews", "Log", "MilariaClockSync.log");
-                    Assert.True(Ui.WaitFor(() => File.Exists(log)));
+                    Assert.True(Ui.WaitFor(() => File.Exists(log) && File.ReadAllText(log).EndsWith("\n")));
                     Assert.EndsWith($"/s 127.0.0.1:{ntp.Port}", File.ReadAllText(log).Trim());
                 }
             }

@@ -39,6 +39,13 @@ namespace Milaria.Tests
 
                 Ui.Find<FlatButton>(control, "SyncButton").PerformClick();
                 Assert.Equal(1, synced);
+
+                // Once disposed, the clock stops ticking.
+                var clock = Ui.Find<Label>(control, "LocalClockLabel");
+                form.Dispose();
+                var shown = clock.Text;
+                Ui.Pump(300);
+                Assert.Equal(shown, clock.Text);
             }
         }
 
@@ -72,11 +79,13 @@ namespace Milaria.Tests
             var completed = false;
             form.Completed += (s, e) => completed = true;
             form.Show(item);
+            Assert.True(form.IsBusy);
 
             Assert.Equal(new Size(320, 240), form.Size);
             Assert.Equal(nowcast.Uri, Ui.Find<WebControl>(form, "WebBrowser").Url);
             Assert.True(Ui.WaitFor(() => form.Visible));
             Assert.True(Ui.WaitFor(() => completed));
+            Assert.False(form.IsBusy);
             Assert.False(form.Visible);
             Assert.True(item.IsDisabled);
             form.Dispose();

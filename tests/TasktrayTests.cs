@@ -331,6 +331,14 @@ namespace Milaria.Tests
                 Assert.Equal("9.0.0", update.Version);
                 Assert.Equal(tray.Folder, Path.GetDirectoryName(update.UpdateDirectory));
                 Assert.Equal("next", File.ReadAllText(Path.Combine(update.UpdateDirectory, "MilariaNewsApp.exe")));
+
+                // Once stopped, the remote settings are no longer fetched.
+                Registry.CurrentUser.DeleteSubKeyTree(Tray.Root + @"\AutoUpdate");
+                var updates = new UpdateMonitor(tray.Settings, new RemoteSettings(), tray.Events);
+                updates.Start(TimeSpan.FromSeconds(1));
+                updates.Stop();
+                Ui.Pump(3000);
+                Assert.Null(tray.Settings.Load<UpdateSettings>("AutoUpdate"));
             }
         }
 

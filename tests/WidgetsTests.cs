@@ -53,6 +53,8 @@ namespace Milaria.Tests
             Assert.Contains("category=contents1&data=ranking", (ContentType.Contents1 | ContentType.Ranking).ToUri().ToString());
             Assert.Equal("https://news.vendor.example/app/clock.html", ContentType.Clock.ToUri().ToString());
             Assert.Equal("https://news.vendor.example/app/fxnews.html", ContentType.Rss.ToUri().ToString());
+            Assert.Equal("https://news.vendor.example/app/weather2.html?from=notice&city=130010",
+                new Services.Weather.AreaInfo { Code = 130010 }.ToUri("from", "notice").ToString());
             Assert.Null(ContentType.Exit.ToUri());
         }
 
@@ -125,23 +127,25 @@ namespace Milaria.Tests
 
             using (Loopback.Serve(data))
             {
-                foreach (var check in new[] { "bad", sum })
+                // "older": a remote 1.9.0 is older than a local 1.10.0, so nothing is downloaded.
+                foreach (var check in new[] { "bad", "older", sum })
                 {
                     Registry.CurrentUser.DeleteSubKeyTree(Root, false);
                     var local = new SettingsFolder(Assembly.GetExecutingAssembly());
-                    var remote = new RemoteSettings { Version = "9.0.0" };
+                    if (check == "older") local.Version.Number = new Version(1, 10, 0);
+                    var remote = new RemoteSettings { Version = check == "older" ? "1.9.0" : "9.0.0" };
                     remote.Downloads.Add(new DownloadSettings
                     {
                         Platform = local.Version.Platform,
                         Files = new List<DownloadFile> { new DownloadFile {
-                            Url = "https://www.vendor.example/update.zip", Filename = "update.zip", Action = "unzip", Checksum = check } }
+                            Url = "https://www.vendor.example/update.zip", Filename = "update.zip", Action = "unzip", Checksum = check == "older" ? sum : check } }
                     });
                     var root = Loopback.TempFolder();
                     var client = new UpdateClient(local, remote) { RootDirectory = root };
                     client.RunAsync().Wait();
 
                     var saved = local.Load<UpdateSettings>("AutoUpdate");
-                    if (check == "bad")
+                    if (check != sum)
                     {
                         Assert.Null(saved);
                         Assert.Empty(Directory.GetFileSystemEntries(root));

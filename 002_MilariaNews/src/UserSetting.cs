@@ -109,9 +109,9 @@ namespace MilariaNews
                     // Startup keeps its default of true.
                     if (user == null) return;
                     var ver = user.GetValue(_RegVersion, string.Empty) as string;
-                    // Compared as strings, not numerically. The user value is taken only when it
-                    // sorts after the machine value.
-                    if (!string.IsNullOrEmpty(ver) && ver.CompareTo(_version) > 0) _version = ver;
+                    // Compared as version numbers. The user value is taken only when it is newer
+                    // than the machine value.
+                    if (!string.IsNullOrEmpty(ver) && new System.Version(ver).CompareTo(new System.Version(_version)) > 0) _version = ver;
                     var inform = user.GetValue(_RegLastInformedVersion, string.Empty) as string;
                     if (!string.IsNullOrEmpty(inform)) _inform = inform;
                     // The (int) casts need DWORD values. Any other type throws, is traced, and

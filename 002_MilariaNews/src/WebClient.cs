@@ -21,6 +21,7 @@ namespace MilariaNews
         private string _etag = string.Empty;
         private int _timeout = 5000;
         private BackgroundWorker _worker = new BackgroundWorker();
+        private Uri _next;
 
         public WebClient()
         {
@@ -71,7 +72,9 @@ namespace MilariaNews
                 }
                 catch (WebException e)
                 {
-                    if ((int) e.Status >= 400) throw e;
+                    // Only a response whose HTTP status is below 400 is let pass; a failure while
+                    // reading the body has no such response and reaches the caller.
+                    if (!(e.Response is HttpWebResponse response) || (int) response.StatusCode >= 400) throw;
                 }
             }
         }
@@ -80,7 +83,8 @@ namespace MilariaNews
         {
             // Replaces any earlier callback. It is cleared after firing, so it runs once.
             _async = completed;
-            if (_worker.IsBusy) _worker.CancelAsync();
+            // A fetch still running is cancelled, and this one starts when it has ended.
+            if (_worker.IsBusy) { _worker.CancelAsync(); _next = uri; return; }
             _worker.RunWorkerAsync(uri);
         }
 
@@ -132,6 +136,8 @@ namespace MilariaNews
 
         private void GetAsyncWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A fetch cancelled for a newer one gives way to it, and the callback waits for that.
+            if (_next != null) { var uri = _next; _next = null; _worker.RunWorkerAsync(uri); return; }
             try
             {
                 if (_async != null) _async(this, e);

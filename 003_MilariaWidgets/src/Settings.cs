@@ -1042,7 +1042,7 @@ namespace Milaria.Widgets
                 value.Height = (int)(screen.WorkingArea.Height * 0.7);
             }
 
-            if (value.LastShowVersion.CompareTo(Version.ToString(false)) < 0)
+            if (new System.Version(value.LastShowVersion).CompareTo(new System.Version(Version.ToString(false))) < 0)
             {
                 value.ContentType     = ContentType.Information;
                 value.LastShowVersion = Version.ToString(false);

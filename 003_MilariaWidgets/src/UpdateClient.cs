@@ -106,16 +106,16 @@ namespace Milaria.Widgets
 
                 // 新規バージョンがない場合には更新を行わない。
                 var version = LocalSettings.Version;
-                // This is an ordinal string comparison, not a numeric one. An update is taken only
-                // when the remote version string sorts after the local one.
-                if (version.ToString(false).CompareTo(RemoteSettings.Version) >= 0) return;
+                // The versions are compared as numbers. An update is taken only when the remote
+                // version is newer than the local one.
+                if (new System.Version(version.ToString(false)).CompareTo(new System.Version(RemoteSettings.Version)) >= 0) return;
 
                 if (!Directory.Exists(UpdateDirectory)) Directory.CreateDirectory(UpdateDirectory);
 
                 // This throws when no entry matches the local platform. The catch then removes the
                 // work folder.
                 var settings = RemoteSettings.Downloads.First(e => e.Platform == version.Platform);
-                var http     = ClientFactory.Create(TimeSpan.FromMinutes(2));
+                using var http = ClientFactory.Create(TimeSpan.FromMinutes(2));
 
                 // Files are fetched one after another. The first checksum or path failure aborts
                 // the rest.

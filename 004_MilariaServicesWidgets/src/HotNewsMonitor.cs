@@ -163,9 +163,9 @@ namespace Milaria.Services.Widgets
                              $"{targets[index].Source}, " +
                              $"{targets[index].Date}, {targets[index].Count})");
 
-                // The article is marked used outside the lock before it is published, so it is not
+                // The article is marked used, under the lock, before it is published, so it is not
                 // offered again.
-                _used.Add(targets[index]);
+                lock (_used) _used.Add(targets[index]);
                 Publish(NoticeFactory.CreateForHotNews(targets[index], _settings.Value.NoticeLocation, _callback));
             }
         }

@@ -123,13 +123,12 @@ namespace Milaria.Services.Widgets
                 if (File.Exists(UpdateDirectory)) File.Delete(UpdateDirectory);
 
                 // The local version is turned into a string and compared with the remote version
-                // string. Nothing is downloaded unless the local string sorts before the remote
+                // string. Nothing is downloaded unless the local version is older than the remote
                 // one.
                 var ver  = LocalSettings.Version;
                 var curr = ver.ToString(false);
-                // This is a string comparison, not a numeric one, so "1.2.0" is treated as older
-                // than "1.3.0" only because of character order.
-                if (curr.CompareTo(RemoteSettings.Version) >= 0) return;
+                // The strings are compared as version numbers, so "1.9.0" is older than "1.10.0".
+                if (new System.Version(curr).CompareTo(new System.Version(RemoteSettings.Version)) >= 0) return;
 
                 // The work folder is created only after an update is known to be needed, so an
                 // up-to-date install leaves no empty folder behind.
@@ -139,8 +138,9 @@ namespace Milaria.Services.Widgets
                 // First throws when the server lists no download for this platform. The catch
                 // below then deletes the work folder and logs a warning.
                 var dl    = RemoteSettings.Downloads.First(x => x.Platform == plt);
-                // One client with a two-minute timeout is shared across every file in this update.
-                var http  = HttpClientFactory.Create(TimeSpan.FromMinutes(2));
+                // One client with a two-minute timeout is shared across every file in this update,
+                // and released when the update ends.
+                using var http = HttpClientFactory.Create(TimeSpan.FromMinutes(2));
 
                 // Files are processed one at a time and in server order. A later archive can
                 // therefore overwrite files unpacked by an earlier one.

@@ -46,18 +46,17 @@ namespace Milaria.Services.Widgets.Proxy
         {
             if (string.IsNullOrEmpty(src)) return;
 
-            try
+            // Files land in the parent of the staging folder, e.g. C:\App\Update\a.dll is
+            // copied to C:\App\a.dll.
+            var dest = Path.GetDirectoryName(src);
+            foreach (var file in Directory.GetFiles(src))
             {
-                // Files land in the parent of the staging folder, e.g. C:\App\Update\a.dll is
-                // copied to C:\App\a.dll.
-                var dest = Path.GetDirectoryName(src);
-                foreach (var file in Directory.GetFiles(src))
-                {
-                    var name = Path.GetFileName(file);
-                    File.Copy(file, Path.Combine(dest, name), true);
-                }
+                var name = Path.GetFileName(file);
+                File.Copy(file, Path.Combine(dest, name), true);
             }
-            finally { if (Directory.Exists(src)) Directory.Delete(src, true); }
+            // Removed only once every file is copied: a failed copy keeps the folder and the key,
+            // so the update is tried again at the next start.
+            if (Directory.Exists(src)) Directory.Delete(src, true);
         }
 
         private static string GetSubkeyName(string name) =>

@@ -123,11 +123,12 @@ namespace Milaria.Weather.App.Widget
                     var com = Milaria.Settings.Operations.Load<ApplicationSettingsValue>(cu);
                     if (com != null) Partner = com.Partner;
                 }
-
-                // An empty or missing registry value falls back to a fixed default code.
-                if (string.IsNullOrEmpty(Partner)) Partner = "www2";
             }
             catch (Exception err) { this.LogWarn(err.ToString()); }
+
+            // An empty or missing registry value, or one that could not be read, falls back to a
+            // fixed default code.
+            if (string.IsNullOrEmpty(Partner)) Partner = "www2";
         }
 
         #endregion

@@ -188,8 +188,8 @@ namespace Milaria.Widgets.Conversions
             if (area == null || area.Code <= 0) return uri;
 
             // The leading slash makes this path replace the base URI's path instead of being
-            // appended to it.
-            return new Uri(uri, "/app/weather2.html").With("city", area.Code);
+            // appended to it; the base URI's query is carried over.
+            return new Uri(uri, "/app/weather2.html" + uri.Query).With("city", area.Code);
         }
 
         /* ------------------------------------------------------------------

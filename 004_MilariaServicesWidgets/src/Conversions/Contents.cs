@@ -173,9 +173,9 @@ namespace Milaria.Services.Widgets.Conversions
             var uri = ContentUri.Get(ContentType.Weather, query);
             if (area == null || area.Code <= 0) return uri;
 
-            // The path is resolved against the weather base address, replacing its path, and the
-            // area code is added as "city".
-            return new Uri(uri, "/app/weather2.html").With("city", area.Code);
+            // The path is resolved against the weather base address, replacing its path but
+            // keeping its query, and the area code is added as "city".
+            return new Uri(uri, "/app/weather2.html" + uri.Query).With("city", area.Code);
         }
 
         /* ----------------------------------------------------------------- */

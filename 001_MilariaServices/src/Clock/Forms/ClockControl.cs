@@ -178,6 +178,7 @@ namespace Milaria.Services.Clock.Forms
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null)) components.Dispose();
+            if (disposing) _timer.Dispose();
             base.Dispose(disposing);
         }
 

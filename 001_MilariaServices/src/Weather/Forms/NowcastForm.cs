@@ -315,6 +315,7 @@ namespace Milaria.Services.Weather.Forms
             // The item is assigned first, so resizing and page loading start during the initial
             // delay, before the form appears.
             Value = item;
+            IsBusy = true;
             // Not awaited: Show returns at once, and ShowAsync logs its own exceptions.
             ShowAsync(item.DisplayTime, item.InitialDelay, location).Forget();
         }
@@ -406,6 +407,8 @@ namespace Milaria.Services.Weather.Forms
             Point location)
         {
             var source = new CancellationTokenSource();
+            // The item of this call; a later Show may replace Value while this one is displayed.
+            var item = Value;
 
             try
             {
@@ -433,7 +436,7 @@ namespace Milaria.Services.Weather.Forms
 
                 Invoke(new Action(() => Hide()));
                 // Once its display has ended, the item is marked disabled.
-                Value.IsDisabled = true;
+                item.IsDisabled = true;
                 OnCompleted(new EventArgs());
             }
             catch (Exception err) { this.LogDebug(err); }

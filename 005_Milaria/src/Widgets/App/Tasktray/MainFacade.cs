@@ -117,9 +117,10 @@ namespace Milaria.Widgets.App.Tasktray
         /* ------------------------------------------------------------------ */
         public void Start(Command cmd = null)
         {
-            // The old process's handler is removed so it no longer reports an exit once it is
-            // replaced.
+            // The old process's handler is removed, and the process released, so it no longer
+            // reports an exit once it is replaced.
             if (_current != null) _current.Exited -= WhenExited;
+            _current?.Dispose();
 
             var ps = new Process();
             ps.StartInfo.FileName = Settings.ExecutablePath;

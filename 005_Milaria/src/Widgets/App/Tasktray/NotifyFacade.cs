@@ -224,11 +224,11 @@ namespace Milaria.Widgets.App.Tasktray
             catch (Exception e) { this.LogWarn(e.ToString()); }
             finally
             {
-                // Runs even after a failure; a null item throws here.
-                var priority = item.Priority;
+                // Runs even after a failure; a null item has no priority and clears nothing.
+                var priority = item?.Priority;
                 // Dismissing or clicking one low-priority notice drops all queued low-priority
                 // ones, so a burst of headlines does not play out one by one.
-                if (priority == NotifyPriority.Low) Queue.Clear(priority);
+                if (priority == NotifyPriority.Low) Queue.Clear(priority.Value);
             }
         }
 

@@ -73,7 +73,7 @@ namespace Milaria.Widgets.App.Tasktray
                 Milaria.Log.Operations.Info(name, Assembly.GetExecutingAssembly());
 
                 // The install switch compares case-insensitively and never starts the UI.
-                if (args.Length != 0 && args[0].ToLower() == "install")
+                if (args.Length != 0 && args[0].ToLowerInvariant() == "install")
                 {
                     NotifyInstall(settings);
                     return;

@@ -135,7 +135,11 @@ namespace Milaria.Widgets.App.Tasktray
         /// </summary>
         ///
         /* ------------------------------------------------------------------ */
-        public override void Stop() => UpdateMessageMonitor.Stop();
+        public override void Stop()
+        {
+            UpdateMessageMonitor.Stop();
+            RemoteSettingsMonitor.Stop();
+        }
 
         /* ------------------------------------------------------------------ */
         ///

@@ -151,7 +151,7 @@ namespace Milaria.Widgets.App.Browser
                     CreateNoWindow  = true,
                     UseShellExecute = true,
                 };
-                var ps = Process.Start(info);
+                using var ps = Process.Start(info);
                 // This blocks until the external tool exits, so Sync must run off the UI thread;
                 // the presenter calls it through Async.
                 ps.WaitForExit();

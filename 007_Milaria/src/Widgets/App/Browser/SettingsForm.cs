@@ -131,7 +131,7 @@ namespace Milaria.Widgets.App.Browser
             if (settings == null) return;
 
             // The weather source must point at the new WeatherSettings before SetCities runs, so
-            // the city binding writes into this object.
+            // the city binding reads from this object.
             SettingsBindingSource.DataSource        = settings;
             ClockSettingsBindingSource.DataSource   = settings.Clock;
             NewsSettingsBindingSource.DataSource    = settings.News;
@@ -142,6 +142,8 @@ namespace Milaria.Widgets.App.Browser
             // so this only selects something once the form has loaded.
             WeatherPrefectureComboBox.SelectedItem = settings.Weather.Area.Prefecture;
             SetCities(settings.Weather.Area.Prefecture);
+            // The city list now selects its first city, so the stored area is shown again.
+            WeatherCityComboBox.DataBindings["SelectedItem"].ReadValue();
         }
 
         /* ------------------------------------------------------------------ */
@@ -167,6 +169,10 @@ namespace Milaria.Widgets.App.Browser
             WeatherPrefectureComboBox.SelectionChangeCommitted += (s, ev) =>
             {
                 SetCities(WeatherPrefectureComboBox.SelectedItem as string);
+                // Pushes the city combo's current selection into WeatherSettings.Area at once
+                // instead of waiting for validation. Choosing a prefecture therefore replaces the
+                // stored area with whichever city the new list ends up selecting.
+                WeatherCityComboBox.DataBindings["SelectedItem"].WriteValue();
             };
 
             VersionPanel.Description = string.Empty;
@@ -225,8 +231,7 @@ namespace Milaria.Widgets.App.Browser
             var cities = (prefecture == Area.National.Prefecture) ?
                          new[] { Area.National } : Area.ForecastAreas.Filter(prefecture);
 
-            // A null or empty result leaves the previous city list and the stored area as they
-            // were.
+            // A null or empty result leaves the previous city list as it was.
             if (cities == null || cities.Count() <= 0) return;
 
             // The filtered sequence is copied into a list, because DataSource needs an IList.
@@ -234,10 +239,6 @@ namespace Milaria.Widgets.App.Browser
             // The combo shows each AreaInfo's City, while SelectedItem stays the AreaInfo that is
             // bound to Area.
             WeatherCityComboBox.DisplayMember = nameof(AreaInfo.City);
-            // Pushes the city combo's current selection into WeatherSettings.Area at once instead
-            // of waiting for validation. Choosing a prefecture therefore replaces the stored area
-            // with whichever city the new list ends up selecting.
-            WeatherCityComboBox.DataBindings["SelectedItem"].WriteValue();
         }
 
         /* ------------------------------------------------------------------ */

@@ -97,9 +97,9 @@ namespace Milaria.Widgets.App.Browser
         /* ----------------------------------------------------------------- */
         public virtual void ShowSettings(SettingsFolder settings, IEventAggregator events)
         {
-            var dialog = new SettingsForm();
             // The presenter is disposed when the modal dialog closes, which detaches it from the
-            // shared settings and events.
+            // shared settings and events, and the dialog after it.
+            using (var dialog = new SettingsForm())
             using (var presenter = new SettingsPresenter(dialog, settings, events))
             {
                 dialog.ShowDialog();

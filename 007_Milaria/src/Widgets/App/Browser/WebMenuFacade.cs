@@ -161,7 +161,11 @@ namespace Milaria.Widgets.App.Browser
         /// </summary>
         ///
         /* ----------------------------------------------------------------- */
-        public void Stop() => Monitor.Stop();
+        public void Stop()
+        {
+            Monitor.Stop();
+            RefreshTimer.Stop();
+        }
 
         /* ----------------------------------------------------------------- */
         ///

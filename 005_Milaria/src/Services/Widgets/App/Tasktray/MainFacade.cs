@@ -117,8 +117,10 @@ public class MainFacade
     /* --------------------------------------------------------------------- */
     public void Start(Command cmd = null)
     {
-        // Unhooks the old process so its exit does not fire Exited after it has been replaced.
+        // Unhooks and releases the old process so its exit does not fire Exited after it has been
+        // replaced.
         if (_current != null) _current.Exited -= WhenExited;
+        _current?.Dispose();
 
         var p = new global::System.Diagnostics.Process();
         p.StartInfo.FileName = Settings.ExecutablePath;

@@ -212,14 +212,14 @@ public class NotifyFacade
         try
         {
             // Only a click on a component with a Uri value raises a command; a null item skips
-            // this but then fails in finally.
+            // this and clears nothing in finally.
             if (selected && item?.Value is Uri uri) Aggregator.GetEvents().Execute.Publish(new Command(uri));
         }
         catch (Exception err) { this.LogWarn(err); }
         finally
         {
             // Closing a news notice without clicking it drops all other waiting news notices.
-            if (item.Priority == NotifyPriority.High && !selected)
+            if (item?.Priority == NotifyPriority.High && !selected)
             {
                 Queue.Clear(item.Priority);
             }

@@ -61,8 +61,11 @@ public class NotifyPresenter : PresenterBase<INotifyForm, NotifyFacade, Settings
     {
         // Only one notice is shown at a time; the flag is cleared when the view completes, on an
         // empty queue or on an error.
-        if (_busy) return;
-        _busy = true;
+        lock (_lock)
+        {
+            if (_busy) return;
+            _busy = true;
+        }
 
         try
         {
@@ -103,5 +106,6 @@ public class NotifyPresenter : PresenterBase<INotifyForm, NotifyFacade, Settings
 
     #region Fields
     private bool _busy;
+    private readonly object _lock = new object();
     #endregion
 }

@@ -61,7 +61,7 @@ internal static class Program
             Logger.Info(type, Assembly.GetExecutingAssembly());
 
             // The install step runs without the UI and just records the check time.
-            if (args.Length > 0 && args[0].ToLower() == "install")
+            if (args.Length > 0 && args[0].ToLowerInvariant() == "install")
             {
                 NotifyInstall(settings);
                 return;

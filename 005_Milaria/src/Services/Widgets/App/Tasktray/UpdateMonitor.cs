@@ -136,7 +136,11 @@ public class UpdateMonitor : MonitorBase
     /// </summary>
     ///
     /* --------------------------------------------------------------------- */
-    public override void Stop() => UpdateMessageMonitor.Stop();
+    public override void Stop()
+    {
+        UpdateMessageMonitor.Stop();
+        RemoteSettingsMonitor.Stop();
+    }
 
     /* --------------------------------------------------------------------- */
     ///

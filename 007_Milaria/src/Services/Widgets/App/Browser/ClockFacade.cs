@@ -150,7 +150,7 @@ namespace Milaria.Services.Widgets.App.Browser
                 // UseShellExecute must stay true for the elevation request to work.
                 info.UseShellExecute = true;
 
-                var ps = Process.Start(info);
+                using var ps = Process.Start(info);
                 ps.WaitForExit();
                 // Only negative exit codes are logged; zero and positive codes count as normal.
                 if (ps.ExitCode < 0) this.LogWarn($"ExitCode:{ps.ExitCode}");

@@ -150,6 +150,7 @@ namespace Milaria.Services.Widgets.App.Browser
             {
                 components.Dispose();
             }
+            if (disposing) _tips.Dispose();
             base.Dispose(disposing);
         }
 

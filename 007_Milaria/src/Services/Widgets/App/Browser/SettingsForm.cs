@@ -138,6 +138,8 @@ namespace Milaria.Services.Widgets.App.Browser
             // to match.
             WeatherPrefectureComboBox.SelectedItem = settings.Weather.Area.Prefecture;
             SetCities(settings.Weather.Area.Prefecture);
+            // The city list now selects its first city, so the saved area is shown again.
+            WeatherCityComboBox.DataBindings["SelectedItem"].ReadValue();
         }
 
         #endregion
@@ -169,6 +171,10 @@ namespace Milaria.Services.Widgets.App.Browser
             // in code. Bind must therefore call SetCities itself.
             WeatherPrefectureComboBox.SelectionChangeCommitted += (s, ev) => {
                 SetCities(WeatherPrefectureComboBox.SelectedItem as string);
+                // Setting DataSource selects the first city, but that does not reach the bound
+                // Area on its own. Pushing it here makes a prefecture change update
+                // WeatherSettings.Area even if the user never opens the city list.
+                WeatherCityComboBox.DataBindings["SelectedItem"].WriteValue();
             };
 
             VersionPanel.Description = string.Empty;
@@ -222,16 +228,11 @@ namespace Milaria.Services.Widgets.App.Browser
                          new[] { Weather.Area.National } :
                          Weather.Area.ForecastAreas.Filter(prefecture);
 
-            // An empty or null result returns early, so the city list and the bound Area keep
-            // their previous values.
+            // An empty or null result returns early, so the city list keeps its previous values.
             if (cities == null || cities.Count() <= 0) return;
 
             WeatherCityComboBox.DataSource    = cities.ToList();
             WeatherCityComboBox.DisplayMember = "City";
-            // Setting DataSource selects the first city, but that does not reach the bound Area on
-            // its own. Pushing it here makes a prefecture change update WeatherSettings.Area even
-            // if the user never opens the city list.
-            WeatherCityComboBox.DataBindings["SelectedItem"].WriteValue();
         }
 
         #endregion

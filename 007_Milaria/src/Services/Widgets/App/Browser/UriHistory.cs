@@ -75,10 +75,9 @@ namespace Milaria.Services.Widgets.App.Browser
         /* ----------------------------------------------------------------- */
         public void Add(Uri value)
         {
-            // The oldest entry is dropped only once the count exceeds Capacity, so the list can
-            // hold Capacity + 1 items; with a capacity of 5 the sixth add keeps 6 and the seventh
-            // drops the first.
-            if (_inner.Count > Capacity) _inner.RemoveFirst();
+            // The oldest entry is dropped once the count reaches Capacity, so the list holds at
+            // most Capacity items; with a capacity of 5 the sixth add drops the first.
+            if (_inner.Count >= Capacity) _inner.RemoveFirst();
             _inner.AddLast(value);
         }
 

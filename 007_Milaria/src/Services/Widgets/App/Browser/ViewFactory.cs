@@ -106,7 +106,7 @@ namespace Milaria.Services.Widgets.App.Browser
         {
             // The form is created before the presenter because the presenter binds to it in its
             // constructor.
-            var view = new SettingsForm();
+            using (var view = new SettingsForm())
             using (new SettingsPresenter(view, settings, events))
             {
                 // ShowDialog blocks until the settings window closes, so the presenter stays alive
