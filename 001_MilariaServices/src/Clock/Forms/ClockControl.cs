@@ -1,9 +1,8 @@
 using Milaria.Forms;
+using Milaria.Services.Forms.Properties;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using E = Milaria.Services.Forms.Properties.Resources;
-using M = System.Math;
 using Panel = Milaria.Forms.Panel;
 using TableLayoutPanel = Milaria.Forms.TableLayoutPanel;
 
@@ -14,7 +13,8 @@ namespace Milaria.Services.Clock.Forms
     /// ClockControl
     ///
     /// <summary>
-    /// Provides functionality to show notifications.
+    /// Provides functionality to show the local time, the server time
+    /// and their offset.
     /// </summary>
     ///
     /* ---------------------------------------------------------------------- */
@@ -150,8 +150,8 @@ namespace Milaria.Services.Clock.Forms
             // designer's 294 by 39 panel, x = 57 and y = 4, which leaves 180 by 31. When the panel
             // is smaller than the button, the padding is clamped to 0 and the button fills the
             // panel.
-            var x = M.Max((SyncPanel.Width - button_w) / 2, 0);
-            var y = M.Max((SyncPanel.Height - button_h) / 2, 0);
+            var x = Math.Max((SyncPanel.Width - button_w) / 2, 0);
+            var y = Math.Max((SyncPanel.Height - button_h) / 2, 0);
 
             SyncPanel.Padding = new Padding(x, y, x, y);
         }
@@ -242,7 +242,7 @@ namespace Milaria.Services.Clock.Forms
             // 
             this.LayoutPanel.SetColumnSpan(this.TitlePictureBox, 2);
             this.TitlePictureBox.Dock = DockStyle.Fill;
-            this.TitlePictureBox.Image = E.Title;
+            this.TitlePictureBox.Image = Resources.Title;
             this.TitlePictureBox.Location = new System.Drawing.Point(3, 3);
             this.TitlePictureBox.Name = "TitlePictureBox";
             this.TitlePictureBox.Size = new System.Drawing.Size(294, 44);
@@ -316,7 +316,7 @@ namespace Milaria.Services.Clock.Forms
             // 
             this.LayoutPanel.SetColumnSpan(this.SeparatorPictureBox, 2);
             this.SeparatorPictureBox.Dock = DockStyle.Fill;
-            this.SeparatorPictureBox.Image = E.Separator;
+            this.SeparatorPictureBox.Image = Resources.Separator;
             this.SeparatorPictureBox.Location = new System.Drawing.Point(3, 118);
             this.SeparatorPictureBox.Name = "SeparatorPictureBox";
             this.SeparatorPictureBox.Size = new System.Drawing.Size(294, 14);
@@ -353,7 +353,7 @@ namespace Milaria.Services.Clock.Forms
             this.SyncButton.Name = "SyncButton";
             this.SyncButton.Size = new System.Drawing.Size(294, 39);
             this.SyncButton.Styles.NormalStyle.BorderSize = 0;
-            this.SyncButton.Styles.NormalStyle.Image = E.SyncButton;
+            this.SyncButton.Styles.NormalStyle.Image = Resources.SyncButton;
             this.SyncButton.TabIndex = 0;
             this.SyncButton.UseVisualStyleBackColor = true;
             // 

@@ -37,11 +37,11 @@ namespace Milaria.Services.Clock.Forms
 
             // For example, -2.35 s gives "2.3" with MessageAhead. Offsets of 3600 s or more show
             // "1" with MessageHourMore.
-            var n  = s > 3599 ? "1" : $"{s}.{(ms / 100)}";
-            var u  = s > 3599 ? Resources.MessageHourMore : Resources.MessageSecond;
-            var a1 = Resources.MessagePrefix;
-            var a2 = src < TimeSpan.Zero ? Resources.MessageAhead : Resources.MessageBehind;
-            return $"{a1} {n} {u}{a2}";
+            var amount    = s > 3599 ? "1" : $"{s}.{(ms / 100)}";
+            var unit      = s > 3599 ? Resources.MessageHourMore : Resources.MessageSecond;
+            var prefix    = Resources.MessagePrefix;
+            var direction = src < TimeSpan.Zero ? Resources.MessageAhead : Resources.MessageBehind;
+            return $"{prefix} {amount} {unit}{direction}";
         }
     }
 }
