@@ -15,7 +15,7 @@ namespace MilariaNews
     public class WebClient : System.Net.WebClient
     {
         private object _tag;
-        private Action<object, RunWorkerCompletedEventArgs> _async;
+        private Action<object, RunWorkerCompletedEventArgs> _completed;
         private string _agent = "MilariaNews 1.0.0";
         private bool _gzip = true;
         private string _etag = string.Empty;
@@ -82,7 +82,7 @@ namespace MilariaNews
         public void GetAsync(Uri uri, Action<object, RunWorkerCompletedEventArgs> completed = null)
         {
             // Replaces any earlier callback. It is cleared after firing, so it runs once.
-            _async = completed;
+            _completed = completed;
             // A fetch still running is cancelled, and this one starts when it has ended.
             if (_worker.IsBusy) { _worker.CancelAsync(); _next = uri; return; }
             _worker.RunWorkerAsync(uri);
@@ -140,12 +140,12 @@ namespace MilariaNews
             if (_next != null) { var uri = _next; _next = null; _worker.RunWorkerAsync(uri); return; }
             try
             {
-                if (_async != null) _async(this, e);
+                if (_completed != null) _completed(this, e);
             }
             finally
             {
                 // Cleared even if the callback throws.
-                _async = null;
+                _completed = null;
             }
         }
 
