@@ -589,7 +589,7 @@ namespace Milaria.Widgets
         /// </summary>
         ///
         /// <remarks>
-        /// 一通りの情報を表示する場合は Normal を、天気のみ表示する場合は
+        /// 一通りの情報を表示する場合は Browser を、天気のみ表示する場合は
         /// Compact を使用します。
         /// </remarks>
         ///
@@ -935,9 +935,9 @@ namespace Milaria.Widgets
             {
                 if (string.IsNullOrEmpty(_proxy))
                 {
-                    var e = GetInstallDirectory() ??
+                    var dir = GetInstallDirectory() ??
                             Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
-                    _proxy = System.IO.Path.Combine(e, "MilariaNewsProxy.exe");
+                    _proxy = System.IO.Path.Combine(dir, "MilariaNewsProxy.exe");
                 }
                 return _proxy;
             }

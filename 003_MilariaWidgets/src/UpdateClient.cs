@@ -35,7 +35,7 @@ namespace Milaria.Widgets
          * ------------------------------------------------------------------ */
         public UpdateClient(SettingsFolder local, RemoteSettings remote)
         {
-            // RootDirectory is derived from LocalSettings, so both must be assigned before it.
+            // RootDirectory is derived from LocalSettings, so LocalSettings must be assigned before it.
             LocalSettings   = local;
             RemoteSettings  = remote;
             RootDirectory   = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),

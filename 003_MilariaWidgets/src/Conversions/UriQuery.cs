@@ -8,7 +8,7 @@ namespace Milaria.Widgets.Conversions
      * UriQuery
      *
      * Summary:
-     * UriQuery の拡張メソッド群を定義するクラスです。
+     * Uri の拡張メソッド群を定義するクラスです。
      *
      * ---------------------------------------------------------------------- */
     public static class UriQuery
@@ -19,14 +19,14 @@ namespace Milaria.Widgets.Conversions
          * With
          *
          * Summary:
-         * UriQueryBuilder オブジェクトを作成します。
+         * 表示モードを表すクエリを付加した URI を取得します。
          *
          * Parameters:
-         * uri  - UriQueryBuilder を作成する際に使用する URI
+         * uri  - クエリを付加する URI
          * mode - 表示モード
          *
          * Returns:
-         * 作成した UriQueryBuilder オブジェクト
+         * クエリを付加した URI
          *
          * ------------------------------------------------------------------ */
         public static Uri With(this Uri uri, ViewMode mode) => uri.With(new UtmQuery
@@ -40,14 +40,14 @@ namespace Milaria.Widgets.Conversions
          * With
          *
          * Summary:
-         * UriQueryBuilder オブジェクトを作成します。
+         * 設定情報に基づくクエリを付加した URI を取得します。
          *
          * Parameters:
-         * uri      - UriQueryBuilder を作成する際に使用する URI
+         * uri      - クエリを付加する URI
          * settings - 設定情報
          *
          * Returns:
-         * 作成した UriQueryBuilder オブジェクト
+         * クエリを付加した URI
          *
          * ------------------------------------------------------------------ */
         public static Uri With(this Uri uri, SettingsFolder settings) => uri
