@@ -114,14 +114,14 @@ namespace Milaria.Services.Widgets
         System     = 32768,
         /// <summary>
         /// System categories set the 0x8000 bit in the same way. Logo is 0x8001, so
-        /// IsSystemCategory holds for Logo through Settings.
+        /// IsSystemCategory holds for Logo through Exit.
         /// </summary>
         Logo       = 32769,
         Help       = 32770,
         UpdateInformation = 32771,
         /// <summary>
         /// Members that share the News or System bit are told apart by HasContent's exact equality,
-        /// not by HasFlag. HasFlag(Contents1) is also true for Contents6, because 4102 contains 4097's bits.
+        /// not by HasFlag. HasFlag(Contents1) is also true for Contents3, because 4099 contains 4097's bits.
         /// </summary>
         Information= 32772,
         Settings   = 32773,

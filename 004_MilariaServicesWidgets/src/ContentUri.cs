@@ -26,7 +26,7 @@ namespace Milaria.Services.Widgets
         /// GetGeneralUri
         ///
         /// <summary>
-        /// url プロトコルで始まる URI を取得します。
+        /// 天気・占い・時計等のアクセス先 URI を取得します。
         /// </summary>
         ///
         /// <param name="type">コンテンツの種類</param>

@@ -154,8 +154,7 @@ namespace Milaria.Services.Widgets
             }
 
             var loc      = _settings.Value.NoticeLocation;
-            // With no installed products the message is dropped without starting a new window or
-            // adding names.
+            // With no installed products the message is dropped without adding names.
             var current  = _getter.Invoke();
             if (current.Items.Count <= 0) return;
 

@@ -236,10 +236,10 @@ namespace Milaria.Services.Widgets
         /* ----------------------------------------------------------------- */
         protected override RemoteSettings OnConvert(System.IO.Stream src)
         {
-            var dest = new JsonContentConverter<JsonRemoteSettings>();
+            var converter = new JsonContentConverter<JsonRemoteSettings>();
             // A failed JSON parse gives null, and the null-conditional call then makes the result
             // null as well.
-            return dest.Convert(src)?.ToRemoteSettings();
+            return converter.Convert(src)?.ToRemoteSettings();
         }
     }
 

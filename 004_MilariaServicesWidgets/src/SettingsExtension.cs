@@ -55,9 +55,9 @@ namespace Milaria.Services.Widgets
                 var name = GetSubKeyName(src, subkey);
                 // The key is opened read-only. A missing key gives null, which goes to Deserialize
                 // as it is.
-                using (var dest = Registry.CurrentUser.OpenSubKey(name, false))
+                using (var key = Registry.CurrentUser.OpenSubKey(name, false))
                 {
-                    return Formatter.Deserialize<T>(dest);
+                    return Formatter.Deserialize<T>(key);
                 }
             }
             catch (Exception err) { src.LogWarn(err); }

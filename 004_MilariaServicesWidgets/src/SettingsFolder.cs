@@ -90,9 +90,9 @@ namespace Milaria.Services.Widgets
             {
                 var dir = Path.GetDirectoryName(_reader.Location);
                 // Every view mode, Mini included, is shown by the browser executable.
-                var rs  = "MilariaWidgetBrowser.exe";
+                var file = "MilariaWidgetBrowser.exe";
 
-                return Path.Combine(dir, rs);
+                return Path.Combine(dir, file);
             }
         }
 
@@ -191,13 +191,13 @@ namespace Milaria.Services.Widgets
             {
                 // After each save, the startup entry is rewritten with the quoted proxy path and
                 // enabled or disabled to match Value.Startup.
-                var proxy = new Startup("MilariaNews")
+                var startup = new Startup("MilariaNews")
                 {
                     Command = ProxyPath.Quote(),
                     Enabled = Value.Startup
                 };
 
-                proxy.Save();
+                startup.Save();
             }
 
             base.OnSaved(e);

@@ -25,18 +25,18 @@ namespace Milaria.Services.Widgets
         /// </summary>
         /// 
         /// <remarks>
-        /// -1 が設定された場合は、内部的に TransformException
-        /// 例外が送出されます。
+        /// 0 以下の値が設定された場合、Area は全国 (Area.National) を
+        /// 表します。
         /// </remarks>
         ///
         /* ----------------------------------------------------------------- */
         [DataMember]
         public int AreaCode
         {
-            get => _area;
+            get => _areaCode;
             // Area is computed from AreaCode, so its change event is raised together with
             // AreaCode's.
-            set { if (SetProperty(ref _area, value)) RaisePropertyChanged(nameof(Area)); }
+            set { if (SetProperty(ref _areaCode, value)) RaisePropertyChanged(nameof(Area)); }
         }
 
         /* ----------------------------------------------------------------- */
@@ -77,7 +77,7 @@ namespace Milaria.Services.Widgets
         }
 
         #region Fields
-        private int _area = -1;
+        private int _areaCode = -1;
         private bool _notification = true;
         #endregion
     }
