@@ -33,10 +33,10 @@ namespace Milaria.Services.Widgets.Tasktray
             // Viewer processes started by this helper are found by name and killed before exit.
             // Every running process with that name is killed, including ones this instance did not
             // start.
-            var b = System.Diagnostics.Process.GetProcessesByName("MilariaWidgetBrowser");
-            foreach (var e in b) e.Kill();
-            var c = System.Diagnostics.Process.GetProcessesByName("MilariaWidgetCompact");
-            foreach (var e in c) e.Kill();
+            var browsers = System.Diagnostics.Process.GetProcessesByName("MilariaWidgetBrowser");
+            foreach (var e in browsers) e.Kill();
+            var compacts = System.Diagnostics.Process.GetProcessesByName("MilariaWidgetCompact");
+            foreach (var e in compacts) e.Kill();
             // The tray window is disposed before Application.Exit so its notification icon goes
             // away and does not linger in the tray.
             view.Dispose();

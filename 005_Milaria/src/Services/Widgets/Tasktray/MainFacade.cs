@@ -15,7 +15,8 @@ namespace Milaria.Services.Widgets.Tasktray
     /// MainFacade
     ///
     /// <summary>
-    /// Represents the message queue to be notified.
+    /// Provides the logic that runs the monitors, queues their notices and
+    /// builds the command lines to start.
     /// </summary>
     ///
     /* --------------------------------------------------------------------- */
@@ -273,16 +274,16 @@ namespace Milaria.Services.Widgets.Tasktray
             {
                 // A timeout or a zero result means the user did not pick the balloon, so Select is
                 // skipped.
-                var cvt = result == NoticeResult.Timeout || result == 0;
-                if (!cvt) Select?.Invoke(src, result);
+                var dismissed = result == NoticeResult.Timeout || result == 0;
+                if (!dismissed) Select?.Invoke(src, result);
             }
             finally
             {
                 // When an error-priority notice times out, the rest of the queued notices with
                 // that priority are dropped so they do not keep reappearing.
-                var cvt2 = result == NoticeResult.Timeout &&
+                var errorTimedOut = result == NoticeResult.Timeout &&
                            src.Priority == NoticePriority.Error;
-                if (cvt2) _queue.Clear(src.Priority);
+                if (errorTimedOut) _queue.Clear(src.Priority);
                 // This runs in finally, so the next notice is always shown even if Select throws.
                 _busy = false;
                 Dequeue();

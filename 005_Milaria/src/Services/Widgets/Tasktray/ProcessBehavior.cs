@@ -39,12 +39,12 @@ namespace Milaria.Services.Widgets.Tasktray
             {
                 // First throws when Arguments is empty, which the catch below absorbs. The first
                 // element is the executable or URL to start.
-                var s = e.Arguments.First();
+                var file = e.Arguments.First();
                 // Every later element is quoted and joined with spaces, so a URL or path holding
                 // spaces reaches the process as one argument. For example, ["a", "b c"] after the
                 // first element becomes "a" "b c".
-                var a = string.Join(" ", e.Arguments.Skip(1).Select(v => v.Quote()));
-                System.Diagnostics.Process.Start(s, a);
+                var arguments = string.Join(" ", e.Arguments.Skip(1).Select(v => v.Quote()));
+                System.Diagnostics.Process.Start(file, arguments);
             }
             catch (Exception err) { Milaria.Logger.Warn(err); }
         }) { }

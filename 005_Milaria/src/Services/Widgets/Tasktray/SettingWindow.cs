@@ -60,19 +60,19 @@ namespace Milaria.Services.Widgets.Tasktray
 
             // Binding to anything other than a SettingPresenter leaves the binding source and
             // buttons unwired, so the dialog shows designer defaults.
-            var view = src as SettingPresenter;
-            if (view == null) return;
+            var presenter = src as SettingPresenter;
+            if (presenter == null) return;
 
             // The designer bindings use OnPropertyChanged, so edits reach the presenter
             // immediately, before OK is pressed.
-            SettingBindingSource.DataSource = view;
+            SettingBindingSource.DataSource = presenter;
 
             // Apply and Close are attached only here, so the buttons do nothing until a presenter
             // is bound.
-            Behaviors.Add(new ClickEventBehavior(ApplyButton, view.Apply));
-            Behaviors.Add(new ClickEventBehavior(ExitButton, view.Close));
-            Behaviors.Add(new CloseBehavior(this, view));
-            Behaviors.Add(new DialogBehavior(view));
+            Behaviors.Add(new ClickEventBehavior(ApplyButton, presenter.Apply));
+            Behaviors.Add(new ClickEventBehavior(ExitButton, presenter.Close));
+            Behaviors.Add(new CloseBehavior(this, presenter));
+            Behaviors.Add(new DialogBehavior(presenter));
         }
 
         #endregion

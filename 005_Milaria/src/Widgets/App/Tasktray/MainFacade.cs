@@ -94,7 +94,7 @@ namespace Milaria.Widgets.App.Tasktray
         /// Exited
         ///
         /// <summary>
-        /// Gets or sets the action to exit the process.
+        /// Gets or sets the action invoked when the process has exited.
         /// </summary>
         ///
         /* ------------------------------------------------------------------ */

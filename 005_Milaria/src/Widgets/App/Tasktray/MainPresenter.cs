@@ -32,15 +32,15 @@ namespace Milaria.Widgets.App.Tasktray
         /// </summary>
         ///
         /// <param name="view">View instance.</param>
-        /// <param name="model">Model instance.</param>
+        /// <param name="messenger">Messenger.</param>
         /// <param name="settings">Settings.</param>
         /// <param name="events">Event aggregator.</param>
         ///
         /* ------------------------------------------------------------------ */
-        public MainPresenter(IMainView view, IMessenger<string[]> model,
+        public MainPresenter(IMainView view, IMessenger<string[]> messenger,
             SettingsFolder settings, EventAggregator events) :
             base(view,
-                new MainFacade(model, settings, events),
+                new MainFacade(messenger, settings, events),
                 settings, events)
         {
             // Hooks are set up before Model.Start so an early exit is not missed.

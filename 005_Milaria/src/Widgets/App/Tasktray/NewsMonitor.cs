@@ -131,11 +131,11 @@ namespace Milaria.Widgets.App.Tasktray
         private void WhenReceived(IList<Article> value)
         {
             var count = 0;
-            foreach (var s in value)
+            foreach (var article in value)
             {
                 // On the first list _previous is null, so every article in it is announced.
                 // Contains relies on Article equality; two equal articles count as already seen.
-                if (_previous == null || !_previous.Contains(s))
+                if (_previous == null || !_previous.Contains(article))
                 {
                     // Each new article gets its own low-priority notice; a list with ten new
                     // articles queues ten notices.
@@ -143,8 +143,8 @@ namespace Milaria.Widgets.App.Tasktray
                     {
                         Priority = NotifyPriority.Low,
                         Title = Properties.Resources.TitleNews,
-                        Description = s.Title,
-                        Value = new Uri(s.Url),
+                        Description = article.Title,
+                        Value = new Uri(article.Url),
                         InitialDelay = TimeSpan.FromSeconds(5),
                         DisplayTime = TimeSpan.FromSeconds(15),
                     });

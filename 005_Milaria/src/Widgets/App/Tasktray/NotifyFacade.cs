@@ -188,12 +188,12 @@ namespace Milaria.Widgets.App.Tasktray
 
             // News waits three minutes, clock and weather 30 seconds, spreading work after
             // startup.
-            var minutes = TimeSpan.FromMinutes(3);
-            var seconds = TimeSpan.FromSeconds(30);
+            var newsDelay   = TimeSpan.FromMinutes(3);
+            var othersDelay = TimeSpan.FromSeconds(30);
 
-            News.Update(minutes);
-            Clock.Update(seconds);
-            Nowcast.Update(seconds);
+            News.Update(newsDelay);
+            Clock.Update(othersDelay);
+            Nowcast.Update(othersDelay);
         }
 
         /* ------------------------------------------------------------------ */

@@ -32,15 +32,15 @@ namespace Milaria.Widgets.App.Tasktray
         /// </summary>
         ///
         /// <param name="view">View.</param>
-        /// <param name="model">Queue.</param>
+        /// <param name="queue">Queue.</param>
         /// <param name="settings">Settings.</param>
         /// <param name="events">Event aggregator.</param>
         ///
         /* ------------------------------------------------------------------ */
-        public NotifyPresenter(INotifyView view, NotifyQueue model,
+        public NotifyPresenter(INotifyView view, NotifyQueue queue,
             SettingsFolder settings, IEventAggregator events) :
             base(view,
-            new NotifyFacade(model, settings, events),
+            new NotifyFacade(queue, settings, events),
             settings, events)
         {
             // Nowcast items bypass the queue and open their own view.

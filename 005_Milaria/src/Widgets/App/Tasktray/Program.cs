@@ -51,26 +51,26 @@ namespace Milaria.Widgets.App.Tasktray
         private static void Bootstrap(string[] args,
             Action<SettingsFolder, EventAggregator, Messenger<string[]>> exec)
         {
-            var name = typeof(Program);
+            var type = typeof(Program);
 
             try
             {
                 var settings = new SettingsFolder();
                 var events   = new EventAggregator();
                 // The messenger is keyed by product name; the first instance becomes the server.
-                var msg      = new Messenger<string[]>(settings.Product);
+                var messenger = new Messenger<string[]>(settings.Product);
 
                 // A second instance only asks the first to show its window and exits before
                 // logging is set up.
-                if (!msg.IsServer)
+                if (!messenger.IsServer)
                 {
-                    msg.Publish(new[] { CommandType.Show.ToString() });
+                    messenger.Publish(new[] { CommandType.Show.ToString() });
                     return;
                 }
 
                 Milaria.Log.Operations.Configure();
                 Milaria.Log.Operations.ObserveTaskException();
-                Milaria.Log.Operations.Info(name, Assembly.GetExecutingAssembly());
+                Milaria.Log.Operations.Info(type, Assembly.GetExecutingAssembly());
 
                 // The install switch compares case-insensitively and never starts the UI.
                 if (args.Length != 0 && args[0].ToLowerInvariant() == "install")
@@ -79,9 +79,9 @@ namespace Milaria.Widgets.App.Tasktray
                     return;
                 }
 
-                exec(settings, events, msg);
+                exec(settings, events, messenger);
             }
-            catch (Exception e) { Milaria.Log.Operations.Error(name, e.ToString()); }
+            catch (Exception e) { Milaria.Log.Operations.Error(type, e.ToString()); }
         }
 
         /* ------------------------------------------------------------------ */
@@ -94,10 +94,10 @@ namespace Milaria.Widgets.App.Tasktray
         ///
         /// <param name="settings">Settings.</param>
         /// <param name="events">Event aggregator.</param>
-        /// <param name="msg">Messenger.</param>
+        /// <param name="messenger">Messenger.</param>
         ///
         /* ------------------------------------------------------------------ */
-        private static void App(SettingsFolder settings, EventAggregator events, Messenger<string[]> msg)
+        private static void App(SettingsFolder settings, EventAggregator events, Messenger<string[]> messenger)
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
@@ -106,7 +106,7 @@ namespace Milaria.Widgets.App.Tasktray
             settings.Load();
             // Main presenter is created first so the child process starts before notifications
             // begin.
-            using (new MainPresenter(Views.CreateMainView(), msg, settings, events))
+            using (new MainPresenter(Views.CreateMainView(), messenger, settings, events))
             using (new NotifyPresenter(Views.CreateNotifyView(), new NotifyQueue(), settings, events))
             { Application.Run(); }
         }

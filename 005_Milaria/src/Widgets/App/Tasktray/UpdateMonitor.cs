@@ -103,9 +103,9 @@ namespace Milaria.Widgets.App.Tasktray
             // Time since the last check, read from saved settings, for example two hours.
             var timePast = DateTime.Now - RemoteSettings.LastChecked;
             // Remaining wait. With a 24 hour Interval and two hours elapsed, this is 22 hours.
-            var interval = UpdateMessageMonitor.Interval - timePast;
+            var delay = UpdateMessageMonitor.Interval - timePast;
             // A negative value, meaning overdue, is clamped to zero so the check runs at once.
-            Start(interval > TimeSpan.Zero ? interval : TimeSpan.Zero);
+            Start(delay > TimeSpan.Zero ? delay : TimeSpan.Zero);
         }
 
         /* ------------------------------------------------------------------ */

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 /// MainForm
 ///
 /// <summary>
-/// Represents the dialog box.
+/// Represents the hidden main window that holds the tasktray icon.
 /// </summary>
 ///
 /* ------------------------------------------------------------------------- */

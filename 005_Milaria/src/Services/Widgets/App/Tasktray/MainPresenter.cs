@@ -13,7 +13,8 @@ using System.Diagnostics;
 /// MainPresenter
 ///
 /// <summary>
-/// Provides the logic that supports dialog-boxes.
+/// Provides the logic that starts the reader, starts it again when it
+/// asks for it, and exits the tasktray.
 /// </summary>
 ///
 /* ------------------------------------------------------------------------- */
@@ -31,13 +32,13 @@ public class MainPresenter : PresenterBase<IMainView, MainFacade, SettingsFolder
     /// </summary>
     ///
     /// <param name="view">View.</param>
-    /// <param name="model">Model.</param>
+    /// <param name="messenger">Messenger.</param>
     /// <param name="settings">Settings.</param>
     /// <param name="events">Event aggregator.</param>
     ///
     /* --------------------------------------------------------------------- */
-    public MainPresenter(IMainView view, IMessenger<IEnumerable<string>> model, SettingsFolder settings, EventAggregator events) :
-        base(view, new MainFacade(model, settings, events), settings, events)
+    public MainPresenter(IMainView view, IMessenger<IEnumerable<string>> messenger, SettingsFolder settings, EventAggregator events) :
+        base(view, new MainFacade(messenger, settings, events), settings, events)
     {
         // The view needs the aggregator so tray clicks and menu items can raise Show and Exit.
         View.Aggregator = Aggregator;

@@ -119,7 +119,7 @@ public class NewsMonitor : MonitorBase
     /* --------------------------------------------------------------------- */
     private void WhenReceived(Uri uri, IEnumerable<Article> value)
     {
-        var selected = 0;
+        var queued = 0;
 
         // Articles are walked in reverse order, so the last one in the list is queued first.
         foreach (var e in value.Reverse())
@@ -139,14 +139,14 @@ public class NewsMonitor : MonitorBase
             };
 
             Aggregator.GetEvents()?.Notify.Publish(item);
-            ++selected;
+            ++queued;
         }
 
         // Only the latest batch is remembered, so an article that drops out and later comes back
         // is shown again.
         _previous = value.ToList();
         // Logs new articles over the batch size, for example "Received:2/10".
-        this.LogDebug($"Received:{selected}/{value?.Count() ?? -1}");
+        this.LogDebug($"Received:{queued}/{value?.Count() ?? -1}");
     }
 
     #endregion

@@ -9,7 +9,8 @@ using System;
 /// NotifyFacade
 ///
 /// <summary>
-/// Provides the presentation logic for the notification view.
+/// Provides the logic that runs the monitors, queues their notices and
+/// executes a selected notice.
 /// </summary>
 ///
 /* ------------------------------------------------------------------------- */

@@ -26,13 +26,13 @@ public class NotifyPresenter : PresenterBase<INotifyForm, NotifyFacade, Settings
     /// </summary>
     ///
     /// <param name="view">Notify view.</param>
-    /// <param name="model">Notify queue.</param>
+    /// <param name="queue">Notify queue.</param>
     /// <param name="settings">Application settings.</param>
     /// <param name="events">Event aggregator.</param>
     ///
     /* --------------------------------------------------------------------- */
-    public NotifyPresenter(INotifyForm view, NotifyQueue model, SettingsFolder settings, IAggregator events) :
-        base(view, new NotifyFacade(model, settings, events), settings, events)
+    public NotifyPresenter(INotifyForm view, NotifyQueue queue, SettingsFolder settings, IAggregator events) :
+        base(view, new NotifyFacade(queue, settings, events), settings, events)
     {
         // Selection is handled in the facade with the item now on screen and the component that
         // was clicked.

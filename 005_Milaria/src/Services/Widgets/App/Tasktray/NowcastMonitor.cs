@@ -35,8 +35,8 @@ public class NowcastMonitor : MonitorBase
     {
         // Nowcast results reach the reminder through the subscription below, and the reminder
         // decides when to raise a notice.
-        NotifyTimer = new NowcastReminder();
-        NotifyTimer.Subscribe(WhenNotify);
+        Reminder = new NowcastReminder();
+        Reminder.Subscribe(WhenNotify);
 
         // Area may be null when no area is configured; WhenNotify then posts nothing.
         InnerMonitor = new Milaria.Services.Weather.NowcastMonitor()
@@ -49,7 +49,7 @@ public class NowcastMonitor : MonitorBase
             Version       = Settings.Version,
         };
 
-        InnerMonitor.Subscribe((u, x) => NotifyTimer.Value = x);
+        InnerMonitor.Subscribe((u, x) => Reminder.Value = x);
     }
 
     #endregion
@@ -69,14 +69,14 @@ public class NowcastMonitor : MonitorBase
 
     /* --------------------------------------------------------------------- */
     ///
-    /// NotifyTimer
+    /// Reminder
     ///
     /// <summary>
-    /// Gets the notification timer.
+    /// Gets the reminder object.
     /// </summary>
     ///
     /* --------------------------------------------------------------------- */
-    public NowcastReminder NotifyTimer { get; }
+    public NowcastReminder Reminder { get; }
 
     #endregion
 
@@ -96,7 +96,7 @@ public class NowcastMonitor : MonitorBase
     public override void Start(TimeSpan delay)
     {
         InnerMonitor.Start(delay);
-        NotifyTimer.Enabled = true;
+        Reminder.Enabled = true;
     }
 
     /* --------------------------------------------------------------------- */
@@ -111,7 +111,7 @@ public class NowcastMonitor : MonitorBase
     public override void Stop()
     {
         InnerMonitor.Stop();
-        NotifyTimer.Enabled = false;
+        Reminder.Enabled = false;
     }
 
     /* --------------------------------------------------------------------- */

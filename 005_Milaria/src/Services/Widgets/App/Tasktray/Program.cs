@@ -60,7 +60,7 @@ internal static class Program
             Logger.ObserveTaskException();
             Logger.Info(type, Assembly.GetExecutingAssembly());
 
-            // The install step runs without the UI and just records the check time.
+            // The install step runs without the UI, reports the installation and records the check time.
             if (args.Length > 0 && args[0].ToLowerInvariant() == "install")
             {
                 NotifyInstall(settings);
@@ -94,7 +94,7 @@ internal static class Program
     /// NotifyInstall
     ///
     /// <summary>
-    /// Updates the last checked time.
+    /// Reports the installation and updates the last checked time.
     /// </summary>
     ///
     /// <param name="settings">Application settings.</param>
