@@ -38,7 +38,7 @@ namespace Milaria.Services.Widgets.App.Browser
             Settings   = settings;
             Aggregator = events;
 
-            // The server and the protocol version are read once here; later server changes are
+            // The server and the application version are read once here; later server changes are
             // applied by ClockPresenter through Monitor.Server.
             Monitor = new NtpMonitor()
             {
@@ -131,7 +131,7 @@ namespace Milaria.Services.Widgets.App.Browser
         /// Sync
         ///
         /// <summary>
-        /// Synchronizes the NTP server.
+        /// Synchronizes the system clock with the NTP server.
         /// </summary>
         ///
         /* ----------------------------------------------------------------- */

@@ -70,9 +70,9 @@ namespace Milaria.Services.Widgets.App.Browser
                 // change.
                 if (_dpi == value) return;
                 // The old value is kept so UpdateDpi can scale from the old DPI to the new one.
-                var obj = _dpi;
+                var previous = _dpi;
                 _dpi = value;
-                OnDpiChanged(ValueChangedEventArgs.Create(obj, value));
+                OnDpiChanged(ValueChangedEventArgs.Create(previous, value));
             }
         }
 

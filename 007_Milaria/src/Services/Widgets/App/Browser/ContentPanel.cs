@@ -155,13 +155,13 @@ namespace Milaria.Services.Widgets.App.Browser
             #region First row
 
             // The first row holds five buttons, Contents1 to Contents5, for example 5 × 50 = 250.
-            var left1 = w * 5;
+            var row1Width = w * 5;
 
             var first = _buttons[ContentType.Contents1];
             // The left margin of the first button centres the row. At width 320 it is (320 − 250)
             // / 2 − 1 = 34. Integer division rounds down, and the value is clamped to 0 when the
             // panel is narrower than the row.
-            var margin1 = Math.Max((Width - left1) / 2 - 1, 0);
+            var margin1 = Math.Max((Width - row1Width) / 2 - 1, 0);
             first.Margin = new Padding(margin1, 1, 1, 1);
 
             #endregion
@@ -173,9 +173,9 @@ namespace Milaria.Services.Widgets.App.Browser
             // covers the 1-pixel side margins of Contents6 and of the others button, whose widths
             // are taken bare. For example, 150 + 48 + 30 + 4 = 232, and at width 320 the margin is
             // (320 − 232) / 2 − 1 = 43. The hidden buttons are invisible and take no space.
-            var left2 = w * 3 + other.Width + _others.Width + 4;
+            var row2Width = w * 3 + other.Width + _others.Width + 4;
 
-            var margin2 = Math.Max((Width - left2) / 2 - 1, 0);
+            var margin2 = Math.Max((Width - row2Width) / 2 - 1, 0);
             // Top, right and bottom stay at 1, the same as CreateMenu, so the width arithmetic
             // still holds.
             other.Margin = new Padding(margin2, 1, 1, 1);
@@ -308,13 +308,13 @@ namespace Milaria.Services.Widgets.App.Browser
                 0
             );
 
-            var national = CreateMenu(
+            var society = CreateMenu(
                 ContentType.Contents2,
                 Milaria.Services.Widgets.App.Browser.Properties.Resources.MenuSociety,
                 1
             );
 
-            var world = CreateMenu(
+            var politics = CreateMenu(
                 ContentType.Contents3,
                 Milaria.Services.Widgets.App.Browser.Properties.Resources.MenuPolitics,
                 2
@@ -326,7 +326,7 @@ namespace Milaria.Services.Widgets.App.Browser
                 3
             );
 
-            var politics = CreateMenu(
+            var world = CreateMenu(
                 ContentType.Contents5,
                 Milaria.Services.Widgets.App.Browser.Properties.Resources.MenuWorld,
                 4
@@ -386,7 +386,7 @@ namespace Milaria.Services.Widgets.App.Browser
             _others.Styles.MouseDownStyle.BackColor    = System.Drawing.Color.FromArgb(0, 20, 100);
             _others.Styles.MouseOverStyle.BackColor    = System.Drawing.Color.FromArgb(0, 50, 145);
             _others.Styles.MouseOverStyle.Image        = Properties.Resources.OthersButtonHover;
-            _others.Click += new EventHandler((s, e) => ShowContextMenu(s));
+            _others.Click += (s, e) => ShowContextMenu(s);
 
             _context = new ContentContextMenu();
             // Menu choices go through RaiseOthersSelected, which also moves the check to the
@@ -404,7 +404,7 @@ namespace Milaria.Services.Widgets.App.Browser
                 14,
                 System.Drawing.FontStyle.Regular,
                 System.Drawing.GraphicsUnit.Pixel,
-                ((byte)(128))
+                128
             );
 
             Margin    = new Padding(0);
@@ -415,10 +415,10 @@ namespace Milaria.Services.Widgets.App.Browser
 
             #region Setup
 
-            Controls.AddRange(new Control[] { first, national, world, economy, politics });
+            Controls.AddRange(new Control[] { first, society, politics, economy, world });
             // The break after the fifth button ends the first row. ResetMargin relies on Contents1
             // starting row one and Contents6 starting row two.
-            SetFlowBreak(politics, true);
+            SetFlowBreak(world, true);
             // Clock and welcome go last and invisible, so they never affect the flow.
             Controls.AddRange(new Control[] { other, weather, fortune, rss, _others, clock, welcome });
 
@@ -431,10 +431,10 @@ namespace Milaria.Services.Widgets.App.Browser
             _buttons = new Dictionary<ContentType, ContentButton>()
             {
                 { first.ContentType,    first },
-                { national.ContentType, national },
-                { world.ContentType,    world },
-                { economy.ContentType,  economy },
+                { society.ContentType,  society },
                 { politics.ContentType, politics },
+                { economy.ContentType,  economy },
+                { world.ContentType,    world },
                 { other.ContentType,    other },
                 { weather.ContentType,  weather },
                 { fortune.ContentType,  fortune },

@@ -3,7 +3,7 @@ using Milaria.Forms;
 namespace Milaria.Services.Widgets.App.Browser
 {
     /// <summary>
-    /// IMenuView クラスに対するインターフェースです。
+    /// SideMenu クラスに対するインターフェースです。
     /// </summary>
     ///
     /* --------------------------------------------------------------------- */

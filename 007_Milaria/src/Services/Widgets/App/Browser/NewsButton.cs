@@ -11,7 +11,7 @@ namespace Milaria.Services.Widgets.App.Browser
     /// </summary>
     ///
     /// <summary>
-    /// 時刻表示または、ニュースのソート用ラジオボタンを表します。
+    /// ニュースのソート用ラジオボタンを表します。
     /// </summary>
     ///
     /* --------------------------------------------------------------------- */
@@ -25,7 +25,7 @@ namespace Milaria.Services.Widgets.App.Browser
         /// </summary>
         ///
         /* ----------------------------------------------------------------- */
-        public NewsButton() : this(0) { }
+        public NewsButton() : this(ContentType.None) { }
 
         /* ----------------------------------------------------------------- */
         /// <summary>
@@ -37,8 +37,8 @@ namespace Milaria.Services.Widgets.App.Browser
         /* ----------------------------------------------------------------- */
         public NewsButton(ContentType type)
         {
-            // The parameterless constructor passes 0, which is the value the designer default
-            // declares as ContentType.None.
+            // The parameterless constructor passes None, the same value the designer default
+            // declares.
             ContentType = type;
         }
 

@@ -40,7 +40,7 @@ namespace Milaria.Services.Widgets.App.Browser
         /// </summary>
         ///
         /* ----------------------------------------------------------------- */
-        public ContentType SortOption => _ranking.Checked ? ContentType.Ranking : 0;
+        public ContentType SortOption => _ranking.Checked ? ContentType.Ranking : ContentType.None;
 
         #endregion
 
@@ -54,7 +54,7 @@ namespace Milaria.Services.Widgets.App.Browser
         /// <param name="e">イベント引数</param>
         ///
         /* ----------------------------------------------------------------- */
-        protected virtual void OnSelcted(Milaria.ValueEventArgs<ContentType> e)
+        protected virtual void OnSelected(Milaria.ValueEventArgs<ContentType> e)
         {
             Selected?.Invoke(this, e);
         }
@@ -141,10 +141,10 @@ namespace Milaria.Services.Widgets.App.Browser
             // Each radio change fires CheckedChanged twice, once for the button being cleared and
             // once for the button being set. Only the newly checked button passes this test, so
             // Selected is raised once per switch.
-            if (_suppress || !(sender is NewsButton e) || !e.Checked) return;
-            // The value raised is the panel's current sort option, either Ranking or 0, and not
+            if (_suppress || !(sender is NewsButton button) || !button.Checked) return;
+            // The value raised is the panel's current sort option, either Ranking or None, and not
             // the button's own ContentType.
-            OnSelcted(Milaria.ValueEventArgs.Create(SortOption));
+            OnSelected(Milaria.ValueEventArgs.Create(SortOption));
         }
 
         #endregion
@@ -161,8 +161,8 @@ namespace Milaria.Services.Widgets.App.Browser
         {
             SuspendLayout();
 
-            // Topics starts out checked so that SortOption reads 0 until the user chooses Ranking.
-            _topics = new NewsButton(0)
+            // Topics starts out checked so that SortOption reads None until the user chooses Ranking.
+            _topics = new NewsButton(ContentType.None)
             {
                 Checked   = true,
                 Content   = Properties.Resources.MenuTopics,

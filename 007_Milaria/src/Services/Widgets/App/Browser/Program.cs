@@ -86,7 +86,7 @@ namespace Milaria.Services.Widgets.App.Browser
             {
                 // A failed start reports -1 so a calling script can tell it apart from a normal
                 // exit.
-                Environment.ExitCode = -1;
+                Environment.ExitCode = (int)ExitCode.Failure;
                 Logger.Error(type, err);
             }
         }

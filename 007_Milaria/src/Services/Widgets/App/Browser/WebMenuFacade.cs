@@ -118,7 +118,7 @@ namespace Milaria.Services.Widgets.App.Browser
         /// GetUri
         /// 
         /// <summary>
-        /// Returns the Uri based on the specified content.
+        /// Returns the Uri based on the content type in the settings.
         /// </summary>
         ///
         /* ----------------------------------------------------------------- */

@@ -65,8 +65,7 @@ namespace Milaria.Services.Widgets.App.Browser
         {
             try
             {
-                // A null URI comes from GetEvents when the aggregator is not an EventAggregator,
-                // and is ignored.
+                // A null URI is ignored.
                 if (uri == null) return;
                 // Only the normal view mode records history and loads the page in this window;
                 // other modes open a separate web view.
