@@ -46,8 +46,7 @@ namespace Milaria.Services.Widgets.Browser
             // MainPresenter.Navigate then posts nothing.
             if (Content == null && !MenuOnly)
             {
-                var u = ContentType.Temporary.ToUri();
-                Content = u.With(_settings.Version, ViewType.Both);
+                Content = ContentType.Temporary.ToUri().With(_settings.Version, ViewType.Both);
             }
         }
 

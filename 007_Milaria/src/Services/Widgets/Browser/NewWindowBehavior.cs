@@ -1,7 +1,7 @@
 using System;
 using Milaria.Forms;
 using Milaria.Forms.Controls;
-using DPW = System.Diagnostics.Process;
+using Process = System.Diagnostics.Process;
 
 namespace Milaria.Services.Widgets.Browser
 {
@@ -62,7 +62,7 @@ namespace Milaria.Services.Widgets.Browser
                     // Only absolute http or https addresses reach Process.Start; any other scheme
                     // is dropped rather than handed to whatever shell handler is registered for
                     // it.
-                    if (IsWebUri(uri)) DPW.Start(uri.AbsoluteUri);
+                    if (IsWebUri(uri)) Process.Start(uri.AbsoluteUri);
                 }
             });
 

@@ -33,15 +33,15 @@ namespace Milaria.Widgets.App.Browser
         /// </summary>
         ///
         /// <param name="settings">アプリケーション設定</param>
-        /// <param name="evetns">イベント集約クラス</param>
+        /// <param name="events">イベント集約クラス</param>
         ///
         /* ----------------------------------------------------------------- */
-        public CommandWorker(SettingsFolder settings, IEventAggregator evetns)
+        public CommandWorker(SettingsFolder settings, IEventAggregator events)
         {
             // Both dependencies are stored as given; a null aggregator is not checked here, so
             // Show and Browse would throw inside their own try blocks and only log.
             Settings = settings;
-            EventAggregator = evetns;
+            EventAggregator = events;
         }
 
         #endregion

@@ -149,7 +149,7 @@ namespace Milaria.Widgets.App.Browser
         /// 
         /* ----------------------------------------------------------------- */
         IEnumerator<Uri> IEnumerable<Uri>.GetEnumerator() =>
-            (_inner as IEnumerable<Uri>).GetEnumerator();
+            _inner.GetEnumerator();
 
         /* ----------------------------------------------------------------- */
         ///
