@@ -104,12 +104,12 @@ namespace Milaria.Weather.App.Widget
         {
             get
             {
-                if (_settings != null) return _settings;
-                _settings = new RelayCommand(() => Send("settings"));
-                return _settings;
+                if (_showSettings != null) return _showSettings;
+                _showSettings = new RelayCommand(() => Send("settings"));
+                return _showSettings;
             }
         }
-        private ICommand _settings;
+        private ICommand _showSettings;
 
         /* --------------------------------------------------------------------- */
         ///
@@ -124,12 +124,12 @@ namespace Milaria.Weather.App.Widget
         {
             get
             {
-                if (_version != null) return _version;
-                _version = new RelayCommand(() => Send("version"));
-                return _version;
+                if (_showVersion != null) return _showVersion;
+                _showVersion = new RelayCommand(() => Send("version"));
+                return _showVersion;
             }
         }
-        private ICommand _version;
+        private ICommand _showVersion;
 
         #endregion
 

@@ -65,7 +65,7 @@ namespace Milaria.Weather.App.Widget
         /// Background
         /// 
         /// <summary>
-        /// ナウキャスト背景画像へのパスを取得します。
+        /// ウィンドウスキンの背景画像へのパスを取得します。
         /// </summary>
         /// 
         /* ----------------------------------------------------------------- */
@@ -118,10 +118,10 @@ namespace Milaria.Weather.App.Widget
             {
                 // The key is opened read-only. Any exception here is only logged as a warning and
                 // does not stop loading.
-                using (var cu = Registry.LocalMachine.OpenSubKey(SubKeyName, false))
+                using (var key = Registry.LocalMachine.OpenSubKey(SubKeyName, false))
                 {
-                    var com = Milaria.Settings.Operations.Load<ApplicationSettingsValue>(cu);
-                    if (com != null) Partner = com.Partner;
+                    var appSettings = Milaria.Settings.Operations.Load<ApplicationSettingsValue>(key);
+                    if (appSettings != null) Partner = appSettings.Partner;
                 }
             }
             catch (Exception err) { this.LogWarn(err.ToString()); }

@@ -31,13 +31,13 @@ namespace Milaria.Weather.App.Widget
         {
             // The stored key is "Serial", not the property name. Changing the Name would leave
             // previously saved values unread; renaming the property does not.
-            get { return _areaCode; }
-            set { SetProperty(ref _areaCode, value); }
+            get { return _forecastAreaCode; }
+            set { SetProperty(ref _forecastAreaCode, value); }
         }
         /// <summary>
         /// The default is shown in the widget as "063".
         /// </summary>
-        private int _areaCode = 63;
+        private int _forecastAreaCode = 63;
 
         /* ----------------------------------------------------------------- */
         ///
@@ -62,7 +62,7 @@ namespace Milaria.Weather.App.Widget
         /// LastNotifyForecast
         ///
         /// <summary>
-        /// 前日に気象情報の通知を行った日付を取得または
+        /// 最後に通知したお知らせの日時を取得または
         /// 設定します。
         /// </summary>
         ///
@@ -104,8 +104,8 @@ namespace Milaria.Weather.App.Widget
         /// NowcastFairLastTime
         ///
         /// <summary>
-        /// 1 時間前の気象情報か晴れているかどうかを示す値
-        /// を取得または設定します。
+        /// 前回取得したナウキャストで雨が降っていなかったかどうかを
+        /// 示す値を取得または設定します。
         /// </summary>
         ///
         /* ----------------------------------------------------------------- */
@@ -168,7 +168,7 @@ namespace Milaria.Weather.App.Widget
         /// LastNotifyNowcast
         ///
         /// <summary>
-        /// ナウキャストの取得を行った日付を取得または
+        /// ナウキャストの通知を行った日時を取得または
         /// 設定します。
         /// </summary>
         ///
@@ -378,7 +378,7 @@ namespace Milaria.Weather.App.Widget
         /// WindMethod
         ///
         /// <summary>
-        /// 風速の表示方法を取得または設定します。
+        /// 風向の表示方法を取得または設定します。
         /// </summary>
         ///
         /* ----------------------------------------------------------------- */

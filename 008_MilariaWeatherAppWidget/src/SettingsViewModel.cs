@@ -128,8 +128,8 @@ namespace Milaria.Weather.App.Widget
         /// NowcastAreas
         /// 
         /// <summary>
-        /// 天気ナウキャスト情報を取得する場所の都道府県の名前を取得
-        /// します。
+        /// 選択された都道府県の、天気ナウキャスト情報を取得する地域の
+        /// 一覧を取得します。
         /// </summary>
         /// 
         /* ----------------------------------------------------------------- */
@@ -182,11 +182,11 @@ namespace Milaria.Weather.App.Widget
         /* ----------------------------------------------------------------- */
         public int ForecastAreaCode
         {
-            get { return _areaCode; }
+            get { return _forecastAreaCode; }
             set
             {
-                if (_areaCode == value) return;
-                _areaCode = value;
+                if (_forecastAreaCode == value) return;
+                _forecastAreaCode = value;
                 RaisePropertyChanged("ForecastAreaCode");
                 // NowcastCity is derived from the forecast area, so it is raised here as well.
                 RaisePropertyChanged("NowcastCity");
@@ -198,7 +198,7 @@ namespace Milaria.Weather.App.Widget
                 if (result > 0) NowcastAreaCode = result;
             }
         }
-        private int _areaCode;
+        private int _forecastAreaCode;
 
         /* ----------------------------------------------------------------- */
         ///

@@ -13,7 +13,7 @@ namespace Milaria.Weather.App.Widget
     /// </summary>
     /// 
     /// <remarks>
-    /// このクラスは、Spec in xaml で完全な MVVM を実装すると複雑になる
+    /// このクラスは、XAML で完全な MVVM を実装すると複雑になる
     /// 処理を分離するために定義されています。主な処理"だけ"しかしないで
     /// ください。
     /// </remarks>

@@ -1,6 +1,6 @@
 // Stand-in for the maker's clock libraries (namespaces Milaria.Clock, Milaria.Net.Ntp): the timer
-// that calls when the clock offset reaches its threshold (F1's Reminder), and the NTP monitor of one
-// server, "host[:port]" (F1's NtpMonitor, a real NTP client over UDP).
+// that calls when the clock offset reaches its threshold (the Reminder of stubs/Milaria), and the NTP
+// monitor of one server, "host[:port]" (the NtpMonitor of stubs/Milaria, a real NTP client over UDP).
 using Milaria.Services.Clock;
 
 namespace Milaria.Clock

@@ -1,4 +1,4 @@
-// Stand-in for the maker's inter-process messenger (namespace Milaria.Processes): the F1 loopback
+// Stand-in for the maker's inter-process messenger (namespace Milaria.Processes): the loopback
 // channel (Milaria.Ipc.Messenger) under the name the program gives; the first process is its server.
 using System;
 

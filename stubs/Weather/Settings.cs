@@ -1,5 +1,5 @@
 // Stand-in for the maker's settings library (namespace Milaria.Settings): a settings object kept
-// under HKCU\Software\<company>\<product> (F1's Milaria.FileSystem.SettingsFolder), saved a short
+// under HKCU\Software\<company>\<product> (Milaria.FileSystem.SettingsFolder of stubs/Milaria), saved a short
 // delay after each change when AutoSave is on, and the reader of any registry key.
 using System;
 using System.ComponentModel;

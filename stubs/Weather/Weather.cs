@@ -1,6 +1,6 @@
 // Stand-in for the maker's weather library (namespace Milaria.Weather): the forecast, nowcast,
 // announcement, promotion and update-message feeds of https://xml.forecast-feed.example/, each
-// fetched as JSON by a monitor (F1's ServiceMonitor) that sends the area, skin, partner and version.
+// fetched as JSON by a monitor (ServiceMonitor of stubs/Milaria) that sends the area, skin, partner and version.
 // The promotion monitor also downloads the background image of each skin into its folder, named
 // by the skin's hash.
 using System;
@@ -78,7 +78,7 @@ namespace Milaria.Weather
         [DataMember(Name = "image")] public string Image { get; set; }
     }
 
-    /// <summary>F1's update message ({"notify":..., "text":..., "uri":...}).</summary>
+    /// <summary>The update message of stubs/Milaria ({"notify":..., "text":..., "uri":...}).</summary>
     [DataContract]
     public class UpdateMessage : Milaria.Services.Updates.UpdateMessage { }
 

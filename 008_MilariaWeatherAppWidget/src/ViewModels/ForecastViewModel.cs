@@ -80,7 +80,7 @@ namespace Milaria.Weather.App.Widget.ViewModels
         /// Spec
         ///
         /// <summary>
-        /// 設定内容を取得します。
+        /// ウィジェットに表示する内容を取得します。
         /// </summary>
         ///
         /* ----------------------------------------------------------------- */
@@ -526,9 +526,9 @@ namespace Milaria.Weather.App.Widget.ViewModels
             // The cast truncates and Abs removes the sign. For example, -12.7 s gives 12 seconds
             // with MessageClockAhead. Exactly 3600 s or more shows ClockTooMuch instead of a
             // count.
-            var factor = (int)Math.Abs(value.TotalSeconds);
-            var diff = (factor < 3600) ?
-                       $"{factor} {Resources.UnitSecond}" :
+            var seconds = (int)Math.Abs(value.TotalSeconds);
+            var diff = (seconds < 3600) ?
+                       $"{seconds} {Resources.UnitSecond}" :
                        Resources.ClockTooMuch;
 
             // A negative offset is reported as the PC clock being ahead; zero or positive is
