@@ -1,4 +1,4 @@
-// Stand-in for ClockAdjuster.exe, the helper that the weather widget (008) starts beside itself to
+// Stand-in for ClockAdjuster.exe, the helper that the weather widget starts beside itself to
 // set the system clock from its NTP server (the argument). Setting the clock is not rebuilt: the
 // stand-in records its arguments in <LocalApplicationData>/Alrazo/Weather/ClockAdjuster.log and
 // exits with 0.
